@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using FenleRa.Utils;
+using Core.Proxy;
 
 namespace FenleRa.Converters
 {

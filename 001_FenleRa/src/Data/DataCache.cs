@@ -4,6 +4,7 @@ using System.Data;
 using System.Threading;
 using FenleRa.Models;
 using FenleRa.Utils;
+using Core.Proxy;
 
 namespace FenleRa.Data
 {

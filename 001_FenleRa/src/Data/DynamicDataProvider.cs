@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using FenleRa.Models;
 using FenleRa.Utils;
+using Core.Proxy;
 namespace FenleRa.Data
 {
 #pragma warning disable CS0168, CS0219

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FenleRa.Models;
 using FenleRa.Utils;
+using Core.Proxy;
 
 namespace FenleRa.Data;
 

@@ -6,6 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Windows;
 using FenleRa.Utils;
+using Core.Proxy;
 
 namespace FenleRa.ViewModels.LC
 {

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows;
 using FenleRa.Utils;
 using FenleRa.Views.OM;
+using Core.Proxy;
 
 namespace FenleRa.ViewModels.OM
 {

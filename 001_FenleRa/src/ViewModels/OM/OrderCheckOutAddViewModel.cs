@@ -10,6 +10,7 @@ using FenleRa.Models;
 using FenleRa.Utils;
 using FenleRa.ViewModels.LC;
 using FenleRa.Views.LC;
+using Core.Proxy;
 
 namespace FenleRa.ViewModels.OM
 {
