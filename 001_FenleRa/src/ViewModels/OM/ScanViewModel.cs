@@ -22,6 +22,7 @@ using FenleRa.ViewModels.WIN;
 using FenleRa.Views.OM;
 using FenleRa.Views.WIN;
 using Path = System.IO.Path;
+using Core.Proxy;
 
 
 namespace FenleRa.ViewModels.OM
@@ -1432,18 +1433,11 @@ namespace FenleRa.ViewModels.OM
                         Dictionary<string, object> orderData = DataRequest.QueryDictionary(queryById, new object[] { Converter.Convert<int>(result.Data.Value) }, true);
                         DataRow row = this.Data.NewRow();
                         row["ID"] = orderData["ID"];
-                        row["CLIENT_ID"] = orderData["CLIENT_ID"];
-                        row["CLIENT_NAME"] = orderData["CLIENT_NAME"];
-                        row["WAYBILL_NUM"] = orderData["WAYBILL_NUM"];
-                        row["TRANSFER_NUM"] = orderData["TRANSFER_NUM"];
-                        row["VOLUMETRIC_WEIGHT"] = orderData["VOLUMETRIC_WEIGHT"];
-                        row["SCALE_WEIGHT"] = orderData["SCALE_WEIGHT"];
-                        row["WEIGHT"] = orderData["WEIGHT"];
-                        row["TOTAL_AMOUNT"] = orderData["TOTAL_AMOUNT"];
-                        row["DES"] = orderData["DES"];
-                        row["SERVICE_TYPE_NAME"] = orderData["SERVICE_TYPE_NAME"];
-                        row["EXPRESS_MODEL_NAME"] = orderData["EXPRESS_MODEL_NAME"];
-                        row["OPER_MEMO"] = orderData["OPER_MEMO"];
+                        row["WaybillNum"] = orderData["WAYBILL_NUM"];
+                        row["TransferNum"] = orderData["TRANSFER_NUM"];
+                        row["PackageNum"] = PackageNum;
+                        row["MultiplePieces"] = 1;
+                        row["Weight"] = orderData["SCALE_WEIGHT"];
                         row["IsSelected"] = false;
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
