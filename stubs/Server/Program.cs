@@ -1,6 +1,6 @@
 // Stand-in for the business server and its Oracle database (not part of the program): a minimal API over a
 // SQLite file. /data/query runs the program's Oracle SQL, translated where SQLite differs; every other endpoint
-// is a business call of GAPS.md section 5 that reads and writes the same tables.
+// is one of the business calls the program posts, reading and writing the same tables.
 // Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:8011 [--db FILE]  (or env FENLERA_DB=FILE);
 // a missing file is created from schema.sql and seed.sql.
 using System.Globalization;

@@ -1,5 +1,5 @@
 -- Stands in for the business server's Oracle database: the tables and columns the program reads
--- (GAPS.md section 6) plus what the stand-in server's endpoints keep. Dates are 'yyyy-MM-dd HH:mm:ss' text.
+-- plus what the stand-in server's endpoints keep. Dates are 'yyyy-MM-dd HH:mm:ss' text.
 PRAGMA journal_mode = WAL;
 
 create table t_organization (id integer primary key, name text, alias text, type integer, address text, contact text, phone text,
