@@ -1535,7 +1535,7 @@ namespace FenleRa.ViewModels.OM
                 string waybillNum = string.Empty;
                 if (Row != null)
                 {
-                    waybillNum = Row["WAYBILL_NUM"].ToString();
+                    waybillNum = Row["WaybillNum"].ToString();
                 }
                 else
                     waybillNum = WaybillNum;
