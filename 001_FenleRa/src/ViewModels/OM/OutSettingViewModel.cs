@@ -22,6 +22,9 @@ namespace FenleRa.ViewModels.OM
         private bool _isReadExpressModel;
         private bool _isReadServiceType;
         private bool _isReadDes;
+        private bool _isAutoPrint;
+        private bool _isReadOutVoice;
+        private bool _isElectronicBalanceWeight;
         private System.Data.DataRowView _row;
         private System.Data.DataTable _data;
         private System.String _description;
@@ -55,6 +58,9 @@ namespace FenleRa.ViewModels.OM
 
         public bool IsReadServiceType { get { return _isReadServiceType; } set { _isReadServiceType = value; this.RaisePropertyChanged("IsReadServiceType"); } }
         public bool IsReadDes { get { return _isReadDes; } set { _isReadDes = value; this.RaisePropertyChanged("IsReadDes"); } }
+        public bool IsAutoPrint { get { return _isAutoPrint; } set { _isAutoPrint = value; this.RaisePropertyChanged("IsAutoPrint"); } }
+        public bool IsReadOutVoice { get { return _isReadOutVoice; } set { _isReadOutVoice = value; this.RaisePropertyChanged("IsReadOutVoice"); } }
+        public bool IsElectronicBalanceWeight { get { return _isElectronicBalanceWeight; } set { _isElectronicBalanceWeight = value; this.RaisePropertyChanged("IsElectronicBalanceWeight"); } }
 
 
         public System.Data.DataRowView Row
@@ -169,6 +175,9 @@ namespace FenleRa.ViewModels.OM
                 this.IsReadExpressModel = set.IsReadExpressModel;
                 this.IsReadServiceType = set.IsReadServiceType;
                 this.IsReadDes = set.IsReadDes;
+                this.IsAutoPrint = set.IsAutoPrint;
+                this.IsReadOutVoice = set.IsReadOutVoice;
+                this.IsElectronicBalanceWeight = set.IsElectronicBalanceWeight;
                 // VisiIn must be set before Load runs, because it decides which BagType the screen
                 // reads and writes.
                 if (VisiIn != "Collapsed")
@@ -325,6 +334,9 @@ namespace FenleRa.ViewModels.OM
                 set.IsReadExpressModel = IsReadExpressModel;
                 set.IsReadServiceType = IsReadServiceType;
                 set.IsReadDes = IsReadDes;
+                set.IsAutoPrint = IsAutoPrint;
+                set.IsReadOutVoice = IsReadOutVoice;
+                set.IsElectronicBalanceWeight = IsElectronicBalanceWeight;
                 // Save persists the shared settings object fetched by Get, so changes to set must
                 // be made on that same instance.
                 Utils.SerializeUtils.Save<Models.Settings.OrderInputPreSettingModel>();

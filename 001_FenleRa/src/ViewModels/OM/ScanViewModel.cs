@@ -1274,7 +1274,7 @@ namespace FenleRa.ViewModels.OM
                         Data = Data.DefaultView.ToTable();
                         foreach (DataRow row in Data.Rows)
                         {
-                            if (Converter.Convert<string>(row["WaybillNum"]) == WaybillNum)
+                            if (Converter.Convert<string>(row["WaybillNum"]) == Converter.Convert<string>(dic_ps["WAYBILL_NUM"]))
                             {
                                 row["MultiplePieces"] = 3;
                             }
@@ -1512,6 +1512,7 @@ namespace FenleRa.ViewModels.OM
                         if (result.Status == "success")
                         {
                             _logger.Debug($"上传照片成功");
+                            break;
                         }
                         else
                         {
@@ -1883,6 +1884,7 @@ namespace FenleRa.ViewModels.OM
                 }
                 this.NO = dic.Barcode;
                 this.RecevieWaybillnumber = dic.Barcode;
+                this.WaybillNum = dic.Barcode;
 
                 this.ScaleWeight = dic.Weight;
                 this.Length = Converter.Convert<int?>(dic.Length);

@@ -24,6 +24,10 @@ namespace FenleRa.Views.OM
                 {
                     this.PackageBox.Focus();
                 }
+                if (e.PropertyName == "IsSizeFocus" && viewModel.IsSizeFocus)
+                {
+                    this.LengthBox.Focus();
+                }
             };
             this.DataContext = viewModel;
             this.Loaded += (sender, e) => this.WaybillBox.Focus();
