@@ -13,8 +13,8 @@ namespace Core.Proxy
         /// </summary>
         public static List<ScanWeight> ScanWeightData { get; } = new List<ScanWeight>
         {
-            new ScanWeight { Name = "ElectronicBalance" },
-            new ScanWeight { Name = "SizeCounting" }
+            new ScanWeight { Name = "电子秤" },
+            new ScanWeight { Name = "量方机" }
         };
     }
 }

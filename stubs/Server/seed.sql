@@ -8,8 +8,8 @@ insert into t_user (id, account, password, name, organization_id, create_date) v
     (1, 'admin', 'admin123', '管理员', 1, '2025-01-01 08:00:00'),
     (2, 'zhangsan', 'zs123456', '张三', 1, '2025-01-02 08:00:00');
 insert into t_role (id, name, description, permission, status, create_user, create_date) values
-    (1, '管理员', '全部权限', 'W_Inbound,W_Order,W_ExchangeRate,W_Deduction,W_ExpressModel', 1, 'admin', '2025-01-01 08:00:00'),
-    (2, '操作员', '出入库扫描', 'W_Inbound', 1, 'admin', '2025-01-01 08:00:00'),
+    (1, '管理员', '全部权限', 'W_Syncretism,W_Subcontract,W_PickingList,W_OutOrder,W_SkuUnlock,W_SignInOrder,W_ClientManage,W_Organization,W_User,W_Role,W_SystemTool,W_SystemSetting,W_ReportContent,W_ReportSettings,W_ReportDictionarySetting', 1, 'admin', '2025-01-01 08:00:00'),
+    (2, '操作员', '合包与分包', 'W_Syncretism,W_Subcontract', 1, 'admin', '2025-01-01 08:00:00'),
     (3, '停用角色', '已停用', '', 0, 'admin', '2025-01-01 08:00:00');
 insert into t_service_provider (id, name, address, contact, phone, account, status, memo) values
     (1, '郑州速递', '郑州市航空港区', '刘洋', '0371-66661234', 'zzsd001', 1, null),

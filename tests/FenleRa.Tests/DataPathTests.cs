@@ -35,6 +35,8 @@ namespace FenleRa.Tests
             var empty = DataRequest.QueryDictionary("select t.value, t.key from t_config t where t.key = ?", new object[] { "no.such.key" }, true);
             Assert.Equal(new[] { "VALUE", "KEY" }, empty.Keys);
             Assert.All(empty.Values, Assert.Null);
+            var nullColumn = DataRequest.QueryDictionary("select t.name, null permission from t_role t where t.id = ?", new object[] { 1 }, true);
+            Assert.Equal(DBNull.Value, nullColumn["PERMISSION"]);
 
             var entries = DataRequest.QueryList<IntEntry>("select t.name, t.id value from t_role t where t.status = ? order by t.id", new object[] { 1 });
             Assert.Equal(new int?[] { 1, 2 }, entries.Select(e => e.Value));

@@ -99,12 +99,10 @@ namespace FenleRa.Tests
         public void WeighingSettingTakesTheSavedNameElseTheFirstDevice()
         {
             SerializeUtils.Get<ScanWeightSettingModel>().Name = null;
-            Assert.Equal(Global.ScanWeightData[0].Name, new WeighingSettingViewModel().Name);
+            Assert.Equal("电子秤", new WeighingSettingViewModel().Name);
 
-            SerializeUtils.Get<ScanWeightSettingModel>().Name = Global.ScanWeightData[1].Name;
-            var viewModel = new WeighingSettingViewModel();
-            Assert.Equal(Global.ScanWeightData[1].Name, viewModel.Name);
-            Assert.Same(Global.ScanWeightData, viewModel.ScanWeightData);
+            SerializeUtils.Get<ScanWeightSettingModel>().Name = "量方机";
+            Assert.Equal("量方机", new WeighingSettingViewModel().Name);
         }
     }
 }

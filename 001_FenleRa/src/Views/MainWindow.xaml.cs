@@ -23,20 +23,30 @@ namespace FenleRa.Views
         /// </summary>
         private ScanView scanView;
 
+        /// <summary>
+        /// The failed loads' messages, which stay in the status line once shown.
+        /// </summary>
+        private string failed;
+
         public MainWindow()
         {
             InitializeComponent();
         }
 
         /// <summary>
-        /// Shows a DataCache loading event; it arrives on a pool thread.
+        /// Shows a DataCache loading event; it arrives on a pool thread. A failure is kept shown,
+        /// though its load's Finish follows.
         /// </summary>
         public void ShowLoading(LoadingEvent e)
         {
-            string text = e.Type == LoadingEvent.LoadingEventType.Failed ? $"{e.Id} 加载失败：{e.Message}"
-                : e.Type == LoadingEvent.LoadingEventType.Finish ? $"{e.Id} 加载完成（{e.Duration} ms）"
-                : $"正在加载 {e.Id}…";
-            this.Dispatcher.BeginInvoke(new Action(() => this.StatusText.Text = text));
+            this.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                if (e.Type == LoadingEvent.LoadingEventType.Failed)
+                {
+                    this.failed += $"{e.Id} 加载失败：{e.Message}  ";
+                }
+                this.StatusText.Text = this.failed ?? (e.Type == LoadingEvent.LoadingEventType.Finish ? $"{e.Id} 加载完成（{e.Duration} ms）" : $"正在加载 {e.Id}…");
+            }));
         }
 
         private void Open_Click(object sender, RoutedEventArgs e)

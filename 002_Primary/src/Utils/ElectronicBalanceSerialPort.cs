@@ -28,18 +28,18 @@ namespace Primary.Utils
         }
 
         /// <summary>
-        /// Saves the port settings, then closes the open port and opens the given one.
+        /// Opens the given port; once it is open, closes the old one and saves the port settings.
         /// </summary>
         public static void SaveAndInit(string portName, int? baudRate, int dataBits)
         {
+            var opened = new SerialPort(portName, baudRate.Value, Parity.None, dataBits, StopBits.One);
+            opened.ReadTimeout = 500;
+            opened.Open();
+            port?.Close();
+            port = opened;
             Setting.PortName = portName;
             Setting.BaudRate = baudRate;
             FenleRa.Utils.SerializeUtils.Save<ElectronicBalanceSettingModel>();
-            port?.Close();
-            port = new SerialPort(portName, baudRate.Value, Parity.None, dataBits, StopBits.One);
-            port.ReadTimeout = 500;
-            port.Open();
-            var opened = port;
             new Thread(() => Read(opened)) { IsBackground = true }.Start();
         }
 
