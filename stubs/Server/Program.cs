@@ -87,6 +87,10 @@ Post("/role/update", (b, db) => Need(Run(db, "update t_role set permission = ?, 
 Post("/mainwaybill/add", (b, db) =>
 {
     var typeId = N(b, "serviceTypeId");
+    if (typeId != null && Scalar(db, "select id from t_service_type where id = ?", typeId) == null)
+    {
+        throw new Exception($"服务类型 {S(b, "serviceTypeId")} 不存在");
+    }
     var providerId = N(b, "serviceProviderId") ?? Scalar(db, "select service_provider_id from t_service_type where id = ?", typeId);
     if (providerId == null && typeId == null)
     {
@@ -118,18 +122,26 @@ Post("/mainwaybill/addBatchItem", (b, db) =>
     return new Answer(answers.Count(a => a.Code is 100 or 5), string.Join(",", answers.Where(a => a.Code is not (100 or 5)).Select(a => $"{a.No}:{a.Code}")));
 });
 
-Post("/mainwaybill/deleteItem", (b, db) => b.EnumerateArray().Sum(i => Run(db, @"delete from t_main_waybill_item where (waybill_num = ?1 or transfer_num = ?1)
-    and mwb_id in (select id from t_main_waybill where status = 1)", S(i, "id"))));
+// Each entry is one scanned piece: it is taken off its waybill's row, and a row with no piece left is deleted.
+Post("/mainwaybill/deleteItem", (b, db) => b.EnumerateArray().Sum(i =>
+{
+    const string open = "(waybill_num = ?1 or transfer_num = ?1) and mwb_id in (select id from t_main_waybill where status = 1)";
+    var changed = Run(db, $"update t_main_waybill_item set piece = piece - 1 where {open}", S(i, "id"));
+    Run(db, $"delete from t_main_waybill_item where piece <= 0 and {open}", S(i, "id"));
+    return changed;
+}));
 
 Post("/mainwaybill/finish", (b, db) =>
 {
-    var waybill = Row(db, "select status, (select count(*) from t_main_waybill_item i where i.mwb_id = t.id) items from t_main_waybill t where id = ?",
-        N(b, "id")) ?? throw new Exception($"主单 {S(b, "id")} 不存在");
+    var waybill = Row(db, @"select status, (select count(*) from t_main_waybill_item i where i.mwb_id = t.id) items,
+        (select count(*) from t_main_waybill_item i join t_order o on o.waybill_num = i.waybill_num where i.mwb_id = t.id and i.piece < ifnull(o.pieces, 1)) short
+        from t_main_waybill t where id = ?", N(b, "id")) ?? throw new Exception($"主单 {S(b, "id")} 不存在");
     if (Convert.ToInt64(waybill["status"]) == 2)
     {
         return 3;
     }
-    if (Convert.ToInt64(waybill["items"]) == 0)
+    // Empty, or an order with pieces still to scan.
+    if (Convert.ToInt64(waybill["items"]) == 0 || Convert.ToInt64(waybill["short"]) > 0)
     {
         return 2;
     }
@@ -200,20 +212,22 @@ Post("/label", (b, db) =>
 app.Run();
 
 // Adds a waybill's order to a main waybill and answers the code ScanViewModel reads (the item's id is the message).
-static Answer AddItem(SqliteConnection db, JsonElement item)
+static Answer AddItem(SqliteConnection db, JsonElement request)
 {
-    var waybill = Row(db, "select id, status, service_type_id from t_main_waybill where id = ?", N(item, "waybillId"));
+    var waybill = Row(db, "select id, status, service_type_id from t_main_waybill where id = ?", N(request, "waybillId"));
     if (waybill == null || D(waybill["status"]) != 1)
     {
         return new Answer(7, "");
     }
-    var order = Row(db, "select * from t_order where waybill_num = ?1 or transfer_num = ?1", S(item, "waybillNum"))
-        ?? throw new Exception($"{S(item, "waybillNum")} 没有订单");
+    var order = Row(db, "select * from t_order where waybill_num = ?1 or transfer_num = ?1", S(request, "waybillNum"))
+        ?? throw new Exception($"{S(request, "waybillNum")} 没有订单");
     if (D(Scalar(db, "select count(*) from t_main_waybill_item where waybill_num = ? and mwb_id <> ?", order["waybill_num"], waybill["id"])) > 0)
     {
         return new Answer(4, "");
     }
-    var here = D(Scalar(db, "select count(*) from t_main_waybill_item where waybill_num = ? and mwb_id = ?", order["waybill_num"], waybill["id"]));
+    // One row per waybill of the main waybill; its piece counts the pieces scanned so far.
+    var item = Row(db, "select id, piece from t_main_waybill_item where waybill_num = ? and mwb_id = ?", order["waybill_num"], waybill["id"]);
+    var here = D(item?["piece"]) ?? 0;
     if (here >= (D(order["pieces"]) ?? 1))
     {
         return new Answer(3, "");
@@ -233,8 +247,9 @@ static Answer AddItem(SqliteConnection db, JsonElement item)
     {
         return new Answer(6, "");
     }
-    var id = Scalar(db, @"insert into t_main_waybill_item (mwb_id, waybill_num, transfer_num, package_num, piece, create_date)
-        values (?, ?, ?, ?, 1, datetime('now', 'localtime')) returning id", waybill["id"], order["waybill_num"], order["transfer_num"], S(item, "packageNum"));
+    var id = item?["id"] ?? Scalar(db, @"insert into t_main_waybill_item (mwb_id, waybill_num, transfer_num, package_num, piece, create_date)
+        values (?, ?, ?, ?, 0, datetime('now', 'localtime')) returning id", waybill["id"], order["waybill_num"], order["transfer_num"], S(request, "packageNum"));
+    Run(db, "update t_main_waybill_item set piece = piece + 1 where id = ?", id);
     return new Answer(here == 0 ? 100 : 5, Convert.ToString(id)!);
 }
 
@@ -282,36 +297,22 @@ static class Db
         var db = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path, DefaultTimeout = 60, Pooling = false }.ToString());
         db.Open();
         db.CreateFunction("nvl", (object? a, object? b) => Value(a) ?? Value(b));
-        db.CreateFunction("nlssort", (object? a, object? b) => Value(a));
-        db.CreateFunction("to_char", (object? a) => Convert.ToString(Value(a), CultureInfo.InvariantCulture));
-        db.CreateFunction("to_char", (object? a, string? format) => Value(a) is string s && format != null && DateTime.TryParse(s, CultureInfo.InvariantCulture, out var d)
-            ? d.ToString(Format(format), CultureInfo.InvariantCulture) : Convert.ToString(Value(a), CultureInfo.InvariantCulture));
-        db.CreateFunction("to_date", (string? s, string? format) => string.IsNullOrEmpty(s) ? null
-            : DateTime.ParseExact(s, Format(format ?? "YYYY-MM-DD HH24:MI:SS"), CultureInfo.InvariantCulture).ToString("yyyy-MM-dd HH:mm:ss"));
+        // NLS_SORT=SCHINESE_PINYIN_M: text sorts by the zh-CN collation's sort key, which orders by pinyin.
+        db.CreateFunction("nlssort", (object? a, object? b) => Value(a) is string s ? Pinyin.GetSortKey(s).KeyData : Value(a));
         return db;
     }
 
-    static string Format(string oracle) => Regex.Replace(oracle, "YYYY|YY|MM|DD|HH24|HH12|HH|MI|SS", m => m.Value.ToUpperInvariant() switch
-    {
-        "YYYY" => "yyyy", "YY" => "yy", "MM" => "MM", "DD" => "dd", "HH24" => "HH", "MI" => "mm", "SS" => "ss", _ => "hh"
-    }, I);
+    static readonly CompareInfo Pinyin = CultureInfo.GetCultureInfo("zh-CN").CompareInfo;
 
-    // Oracle's text made SQLite's: ? become @p1.., sysdate, a top-level (+) outer join becomes a LEFT JOIN, a
-    // top-level "rownum <= n" becomes LIMIT n. String literals are left alone.
+    // Oracle's text made SQLite's: ? become @p1.., a top-level (+) outer join becomes a LEFT JOIN. String literals
+    // are left alone.
     public static string Translate(string sql)
     {
         var literals = new List<string>();
         sql = Regex.Replace(sql, "'(?:[^']|'')*'", m => { literals.Add(m.Value); return $"\u0001{literals.Count - 1}\u0002"; });
         var n = 0;
         sql = Regex.Replace(sql, @"\?(\d*)", m => "@p" + (m.Groups[1].Value != "" ? m.Groups[1].Value : ++n));
-        sql = Regex.Replace(sql, @"\bsys(date|timestamp)\b", "datetime('now', 'localtime')", I);
         sql = OuterJoins(sql);
-        var rownum = Regex.Match(Mask(sql), @"\b(where|and)\s+rownum\s*(<=|<|=)\s*(\d+)\s*(and\b)?", I);
-        if (rownum.Success)
-        {
-            sql = sql.Remove(rownum.Index, rownum.Length).Insert(rownum.Index, rownum.Groups[4].Success ? rownum.Groups[1].Value + " " : " ")
-                + " limit " + (int.Parse(rownum.Groups[3].Value) - (rownum.Groups[2].Value == "<" ? 1 : 0));
-        }
         return Regex.Replace(sql, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)]);
     }
 

@@ -21,6 +21,8 @@ namespace FenleRa.Tests
     {
         private readonly Process server;
 
+        private readonly string database;
+
         public ServerFixture()
         {
             var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
@@ -30,7 +32,7 @@ namespace FenleRa.Tests
             }
             var dll = Directory.GetFiles(Path.Combine(root.FullName, "stubs", "Server", "bin"), "Server.dll", SearchOption.AllDirectories).First();
             Url = "http://127.0.0.1:" + FreePort();
-            var database = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+            database = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
             server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls {Url} --db \"{database}\"") { UseShellExecute = false });
             SetSetting("server.url", Url);
             for (int i = 0; ; i++)
@@ -72,6 +74,11 @@ namespace FenleRa.Tests
         public void Dispose()
         {
             server.Kill();
+            server.WaitForExit();
+            foreach (var file in new[] { database, database + "-wal", database + "-shm" })
+            {
+                File.Delete(file);
+            }
         }
     }
 
