@@ -250,7 +250,9 @@ static Answer AddItem(SqliteConnection db, JsonElement request)
     var id = item?["id"] ?? Scalar(db, @"insert into t_main_waybill_item (mwb_id, waybill_num, transfer_num, package_num, piece, create_date)
         values (?, ?, ?, ?, 0, datetime('now', 'localtime')) returning id", waybill["id"], order["waybill_num"], order["transfer_num"], S(request, "packageNum"));
     Run(db, "update t_main_waybill_item set piece = piece + 1 where id = ?", id);
-    return new Answer(here == 0 ? 100 : 5, Convert.ToString(id)!);
+    // 5 only for the piece that completes an order of more than one piece.
+    var pieces = D(order["pieces"]) ?? 1;
+    return new Answer(pieces > 1 && here + 1 == pieces ? 5 : 100, Convert.ToString(id)!);
 }
 
 static bool Intercepted(SqliteConnection db, object? number, object? transfer) =>

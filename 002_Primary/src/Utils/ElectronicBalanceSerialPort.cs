@@ -28,14 +28,15 @@ namespace Primary.Utils
         }
 
         /// <summary>
-        /// Opens the given port; once it is open, closes the old one and saves the port settings.
+        /// Makes the given port (a missing port or baud rate changes nothing), closes the old one,
+        /// opens the new one and, once it is open, saves the port settings.
         /// </summary>
         public static void SaveAndInit(string portName, int? baudRate, int dataBits)
         {
             var opened = new SerialPort(portName, baudRate.Value, Parity.None, dataBits, StopBits.One);
             opened.ReadTimeout = 500;
-            opened.Open();
             port?.Close();
+            opened.Open();
             port = opened;
             Setting.PortName = portName;
             Setting.BaudRate = baudRate;
