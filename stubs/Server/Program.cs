@@ -228,7 +228,8 @@ static Answer AddItem(SqliteConnection db, JsonElement request)
     // One row per waybill of the main waybill; its piece counts the pieces scanned so far.
     var item = Row(db, "select id, piece from t_main_waybill_item where waybill_num = ? and mwb_id = ?", order["waybill_num"], waybill["id"]);
     var here = D(item?["piece"]) ?? 0;
-    if (here >= (D(order["pieces"]) ?? 1))
+    var pieces = D(order["pieces"]) ?? 1;
+    if (here >= pieces)
     {
         return new Answer(3, "");
     }
@@ -251,7 +252,6 @@ static Answer AddItem(SqliteConnection db, JsonElement request)
         values (?, ?, ?, ?, 0, datetime('now', 'localtime')) returning id", waybill["id"], order["waybill_num"], order["transfer_num"], S(request, "packageNum"));
     Run(db, "update t_main_waybill_item set piece = piece + 1 where id = ?", id);
     // 5 only for the piece that completes an order of more than one piece.
-    var pieces = D(order["pieces"]) ?? 1;
     return new Answer(pieces > 1 && here + 1 == pieces ? 5 : 100, Convert.ToString(id)!);
 }
 
