@@ -13,6 +13,7 @@ using static Db;
 
 var builder = WebApplication.CreateBuilder(args);
 builder.Logging.SetMinimumLevel(LogLevel.Warning);
+builder.WebHost.ConfigureKestrel(k => k.Limits.MinRequestBodyDataRate = null);
 var app = builder.Build();
 Db.Path = System.IO.Path.GetFullPath(app.Configuration["db"] ?? Environment.GetEnvironmentVariable("FENLERA_DB")
     ?? System.IO.Path.Combine(AppContext.BaseDirectory, "fenlera.db"));
