@@ -60,8 +60,8 @@ Post("/data/query", (b, db) =>
     while (reader.Read())
     {
         // Oracle's DATE columns come back as dates.
-        rows.Add(Enumerable.Range(0, reader.FieldCount).Select(i => Value(reader.GetValue(i)) is string s
-            && Regex.IsMatch(s, @"^\d{4}-\d\d-\d\d( \d\d:\d\d:\d\d)?$") ? DateTime.Parse(s, CultureInfo.InvariantCulture) : Value(reader.GetValue(i))).ToArray());
+        rows.Add(Enumerable.Range(0, reader.FieldCount).Select(i => Value(reader.GetValue(i))).Select(v => v is string s
+            && Regex.IsMatch(s, @"^\d{4}-\d\d-\d\d( \d\d:\d\d:\d\d)?$") ? DateTime.Parse(s, CultureInfo.InvariantCulture) : v).ToArray());
     }
     return new { columns, rows };
 });
