@@ -61,11 +61,12 @@ namespace FenleRa.Tests
                 Assert.All(events, e => Assert.Equal(Language.Get("Lang.ExpressModel"), e.Id));
 
                 events.Clear();
-                // Load caps the process's thread pool at three threads, which under Mono starves
-                // the test runner's own threads; the cap is lifted once the loads are queued.
                 ThreadPool.GetMaxThreads(out int workers, out int ports);
                 DataCache.Load();
+                ThreadPool.GetMaxThreads(out int workersAfter, out int portsAfter);
+                // Put back before asserting, so a capped pool fails here instead of starving the runner.
                 ThreadPool.SetMaxThreads(workers, ports);
+                Assert.Equal(new[] { workers, ports }, new[] { workersAfter, portsAfter });
                 var deadline = DateTime.Now.AddSeconds(30);
                 while (events.Count(e => e.Type == LoadingEvent.LoadingEventType.Finish) < 15 && DateTime.Now < deadline)
                 {
@@ -132,6 +133,20 @@ namespace FenleRa.Tests
             Assert.Contains(new DynamicDataProvider { Cache = true }.Currency, c => c.Name == "USD" && c.ExchangeRate == 7.1m);
             Assert.Contains(new DynamicDataProvider().Currency, c => c.Name == "USD" && c.ExchangeRate == 6.5m);
             DataRequest.Post<int?>("/currency/update", JsonConvert.SerializeObject(new[] { new { name = "USD", exchangeRate = 7.1m } }));
+
+            // The "none" entry goes into the list handed out, never into the cached one.
+            var cached = new DynamicDataProvider { Cache = true, Optional = true };
+            DataCache.LoadRole();
+            DataCache.LoadOrderTrack();
+            DataCache.LoadConnectedServiceProvider();
+            int roles = DataCache.Role.Rows.Count, tracks = DataCache.OrderTrack.Rows.Count, providers = DataCache.ConnectedServiceProvider.Count;
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.Equal(roles + 1, cached.Role.Rows.Count);
+                Assert.Equal(tracks + 1, cached.OrderTracks.Rows.Count);
+                Assert.Equal(providers + 1, cached.ConnectedServiceProvider.Count);
+            }
+            Assert.Equal(new[] { roles, tracks, providers }, new[] { DataCache.Role.Rows.Count, DataCache.OrderTrack.Rows.Count, DataCache.ConnectedServiceProvider.Count });
         }
 
         [Fact]

@@ -25,7 +25,9 @@ namespace FenleRa.Tests
             Assert.Null(Converter.Convert<int?>(null));
             Assert.Null(Converter.Convert<int?>(DBNull.Value));
             Assert.Null(Converter.Convert<string>(DBNull.Value));
-            Assert.Equal(0, Converter.Convert<int>("not a number"));
+            Assert.Equal(0, Converter.Convert<int>(DBNull.Value));
+            Assert.Equal(default(DateTime), Converter.Convert<DateTime>(null));
+            Assert.Throws<FormatException>(() => Converter.Convert<int>("not a number"));
             Assert.Equal(12.5m, Converter.Convert<decimal?>("12.5"));
         }
 

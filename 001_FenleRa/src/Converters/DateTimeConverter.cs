@@ -62,8 +62,14 @@ namespace FenleRa.Converters
             {
                 DateTimeFormatInfo dateTimeFormatInfo = new DateTimeFormatInfo();
                 // Text that cannot be read back gives DBNull.Value, so the source is cleared
-                // instead of an exception being raised.
+                // instead of an exception being raised. Text in the binding's format is read by
+                // that format, so a day-first date keeps its day and month.
                 dateTimeFormatInfo.FullDateTimePattern = string.IsNullOrWhiteSpace(parameter as string) ? DefaultFormat : parameter as string;
+                DateTime exact;
+                if (DateTime.TryParseExact(value as string, dateTimeFormatInfo.FullDateTimePattern, dateTimeFormatInfo, DateTimeStyles.None, out exact))
+                {
+                    return exact;
+                }
                 return Convert.ToDateTime(value, dateTimeFormatInfo);
             }
             catch (Exception)

@@ -123,13 +123,6 @@ namespace FenleRa.Data
         public static DataTable ConnectedTrackNetwrok { get; private set; }
         public static void Load() { 
 
-            // These calls change pool limits for the whole process, not just this loader, so every
-            // other ThreadPool user is capped at three worker and three completion-port threads
-            // after Load runs.
-            ThreadPool.SetMinThreads(1, 1);
-            // With at most three workers the fifteen loads below run at most three at a time, and
-            // any other work queued to the pool waits behind them.
-            ThreadPool.SetMaxThreads(3, 3); 
             // Load returns as soon as the work items are queued; callers see the static tables
             // filled in later, one by one, and must not assume any table is ready when Load
             // returns.
@@ -756,30 +749,31 @@ namespace FenleRa.Data
             Info(new LoadingEvent(description, LoadingEvent.LoadingEventType.Start));
             try
             {
-                // The table is replaced before the request, so if the call fails the previous list
-                // is lost and a partial table with no rows remains in the property.
-                ConnectedTrackNetwrok = new DataTable();
-                ConnectedTrackNetwrok.Columns.Add("Name", typeof(string));
-                ConnectedTrackNetwrok.Columns.Add("IsSelected", typeof(bool));
+                // The new table is filled aside and replaces the cached one only when the call
+                // succeeds, so a failed call keeps the previous list.
+                var table = new DataTable();
+                table.Columns.Add("Name", typeof(string));
+                table.Columns.Add("IsSelected", typeof(bool));
                 var resutl =
                  DataRequest.Post<List<object>>("/data/config/tracking/network", "", 300000, true);
                 if (resutl.Status == "success")
                 {
                     // A "none" entry always comes first, so index 0 never refers to a real
                     // network.
-                    DataRow row = ConnectedTrackNetwrok.NewRow();
+                    DataRow row = table.NewRow();
                     row["IsSelected"] = false;
                     row["Name"] = Language.Get("Lang.None");
-                    ConnectedTrackNetwrok.Rows.Add(row);
+                    table.Rows.Add(row);
 
                     for (int i = 0; i < resutl.Data.Count; i++)
                     { 
-                        DataRow dr = ConnectedTrackNetwrok.NewRow(); 
+                        DataRow dr = table.NewRow(); 
                         dr["IsSelected"] =false; 
                         // Each returned item is turned into its string form to become a name.
                         dr["Name"] = Converter.Convert<string>( resutl.Data[i].ToString());
-                        ConnectedTrackNetwrok.Rows.Add(dr);
+                        table.Rows.Add(dr);
                     }
+                    ConnectedTrackNetwrok = table;
                     
                     Info(new LoadingEvent(description, LoadingEvent.LoadingEventType.Success));
                     return ConnectedTrackNetwrok;

@@ -81,9 +81,11 @@ namespace FenleRa.Data
                 if (this.Cache) { table = DataCache.Role; }
                 if (table == null) { table = DataCache.LoadRole(); }
                 // The blank row gets only NAME, so all other columns of index 0 are DBNull. Code
-                // reading the selected role must handle DBNull there.
+                // reading the selected role must handle DBNull there. It goes into a copy, so the
+                // cached table stays as loaded.
                 if (this.Optional)
                 {
+                    table = table.Copy();
                     var row = table.NewRow();
                     row["NAME"] = Language.Get("Lang.None");
                     table.Rows.InsertAt(row, 0);
@@ -468,8 +470,8 @@ namespace FenleRa.Data
         {
             get
             {
-                // This getter returns the list object from DataCache directly rather than
-                // converting from a table.
+                // This getter returns the list object from DataCache directly (a copy of it when
+                // the "none" entry is added) rather than converting from a table.
                 var model = (System.Collections.Generic.List<ServiceProviderConnectionMessage>)null;
                 if (this.Cache) { model = DataCache.ConnectedServiceProvider; }
                 if (model == null)
@@ -478,6 +480,7 @@ namespace FenleRa.Data
                 }
                 if (this.Optional)
                 {
+                    model = model.ToList();
                     model.Insert(0, new ServiceProviderConnectionMessage { Name = Language.Get("Lang.None") });
                 }
                 return model;
@@ -608,8 +611,9 @@ namespace FenleRa.Data
                 {
                     table = DataCache.LoadOrderTrack();
                 }
-                // A blank row is always inserted at index 0 with only NAME filled, whether or not
-                // Optional is set. Every other column of that row is DBNull.
+                // A blank row is always inserted at index 0 of a copy with only NAME filled,
+                // whether or not Optional is set. Every other column of that row is DBNull.
+                table = table.Copy();
                 var row = table.NewRow();
                 row["NAME"] = Language.Get("Lang.None");
                 table.Rows.InsertAt(row, 0);

@@ -72,9 +72,8 @@ namespace FenleRa.Utils
                 {
                     if (value == null || value == System.Convert.DBNull)
                     {
-                        // For value types an empty value returns DBNull, which the cast in
-                        // Convert<T> then rejects with an exception.
-                        return type.IsValueType ? System.Convert.DBNull : null;
+                        // For value types an empty value gives the type's default, e.g. 0.
+                        return type.IsValueType ? Activator.CreateInstance(type) : null;
                     }
                     if (type.Equals(typeof(Int32)) || type.Equals(typeof(Int16)) || type.Equals(typeof(Int64)) || type.Equals(typeof(decimal)))
                     {
@@ -105,9 +104,8 @@ namespace FenleRa.Utils
             }
             catch (Exception)
             {
-                // Any failure returns a boxed int 0, so Convert<T> throws for T other than int,
-                // and for string the cast fails.
-                return 0;
+                // A value that cannot be converted is reported to the caller, not read as 0.
+                throw;
             }
         }
         /// <summary>

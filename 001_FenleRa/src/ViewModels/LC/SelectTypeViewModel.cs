@@ -81,8 +81,8 @@ namespace FenleRa.ViewModels.LC
         }
         public void OK(Window window)
         {
-            // DataTable is null until Query loads data, so calling OK first throws here.
-            var dataRows = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).ToList();
+            // DataTable is null until Query loads data; OK then asks for a selection.
+            var dataRows = DataTable?.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).ToList();
             if (dataRows != null && dataRows.Count > 0)
             {
                 List<string> names = new List<string>();

@@ -220,6 +220,7 @@ namespace FenleRa.ViewModels.OM
 
         public void SelectionChanged(Window win)
         {
+            if (Row == null) return;
             this.Id = Converter.Convert<int?>(Row["ID"]);
             this.Num = Converter.Convert<string>(Row["MWB_NUM"]);
             win.DialogResult = true;
@@ -243,7 +244,7 @@ namespace FenleRa.ViewModels.OM
             }
             if (!string.IsNullOrEmpty(str))
             {
-                queryWhere = $"t.mwb_num like '%{str.Trim().Replace("'", "''")}%'";
+                queryWhere += (queryWhere == "" ? "" : " and ") + $"t.mwb_num like '%{str.Trim().Replace("'", "''")}%'";
             }
             try
             {

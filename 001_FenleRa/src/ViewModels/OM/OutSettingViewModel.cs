@@ -94,11 +94,7 @@ namespace FenleRa.ViewModels.OM
         /// </summary>
         public String Description { get => _description; set { _description = value; this.RaisePropertyChanged("Description"); } }
         public String Name { get => _name; set { _name = value; this.RaisePropertyChanged("Name"); } }
-        /// <summary>
-        /// The notification name differs in case from the property, so bindings to AlphabetLength
-        /// do not see the change.
-        /// </summary>
-        public String AlphabetLength { get => _alphabetlength; set { _alphabetlength = value; this.RaisePropertyChanged("alphabetlength"); } }
+        public String AlphabetLength { get => _alphabetlength; set { _alphabetlength = value; this.RaisePropertyChanged("AlphabetLength"); } }
 
         public String DigitLength { get => _digitLength; set { _digitLength = value; this.RaisePropertyChanged("DigitLength"); } }
 

@@ -811,6 +811,7 @@ namespace FenleRa.ViewModels.OM
                         this.WaybillNum = "";
                         return;
                     }
+                    if (SettingValue.BagRuleData != null)
                     foreach (DataRow row in SettingValue.BagRuleData.Rows)
                     {
                         string regexStr = Converter.Convert<string>(row["BagRule"]);
@@ -1801,7 +1802,7 @@ namespace FenleRa.ViewModels.OM
             result = DataRequest.QueryDictionary(mwb, new object[] { MwbNum }, true);
             if (!string.IsNullOrEmpty(result["STATUS"].ToString()) && result["STATUS"].ToString() == "2")
             {
-                Message = WaybillNum + Language.Get("Lang.CompletedOrder");
+                Message = MwbNum + Language.Get("Lang.CompletedOrder");
             }
             return Message;
         }
@@ -2078,7 +2079,7 @@ namespace FenleRa.ViewModels.OM
                                         newRow["IsSelected"] = false;
                                         newRow["Idx"] = Data.Rows.Count + 1;
                                         newRow["ID"] = result.Data;
-                                        newRow["OperatingTime"] = DateTime.UtcNow;
+                                        newRow["OperatingTime"] = DateTime.Now;
                                         newRow["WaybillNum"] = Converter.Convert<string>(pre_waybillnum["WAYBILL_NUM"]);
                                         newRow["TransferNum"] = Converter.Convert<string>(pre_waybillnum["TRANSFER_NUM"]);
                                         newRow["PackageNum"] = PackageNum;
@@ -2092,7 +2093,7 @@ namespace FenleRa.ViewModels.OM
                                             newRow["MultiplePieces"] = 2;
                                         }
                                         newRow["Weight"] = Converter.Convert<decimal>(pre_waybillnum["SCALE_WEIGHT"]);
-                                        Data.Rows.Add(newRow);
+                                        Application.Current.Dispatcher.Invoke(new Action(() => Data.Rows.Add(newRow)));
                                     }
                                     if (result.Data == 1)
                                     {
@@ -2116,7 +2117,7 @@ namespace FenleRa.ViewModels.OM
                                         newRow["IsSelected"] = false;
                                         newRow["Idx"] = Data.Rows.Count + 1;
                                         newRow["ID"] = result.Data;
-                                        newRow["OperatingTime"] = DateTime.UtcNow;
+                                        newRow["OperatingTime"] = DateTime.Now;
                                         newRow["WaybillNum"] = Converter.Convert<string>(pre_waybillnum["WAYBILL_NUM"]);
                                         newRow["TransferNum"] = Converter.Convert<string>(pre_waybillnum["TRANSFER_NUM"]);
                                         newRow["PackageNum"] = PackageNum;
@@ -2130,14 +2131,17 @@ namespace FenleRa.ViewModels.OM
                                             newRow["MultiplePieces"] = 2;
                                         }
                                         newRow["Weight"] = Converter.Convert<decimal>(pre_waybillnum["SCALE_WEIGHT"]);
-                                        Data.Rows.Add(newRow);
-                                        foreach (DataRow row in Data.Rows)
+                                        Application.Current.Dispatcher.Invoke(new Action(() =>
                                         {
-                                            if (Converter.Convert<string>(row["WaybillNum"]) == no)
+                                            Data.Rows.Add(newRow);
+                                            foreach (DataRow row in Data.Rows)
                                             {
-                                                row["MultiplePieces"] = 3;
+                                                if (Converter.Convert<string>(row["WaybillNum"]) == Converter.Convert<string>(pre_waybillnum["WAYBILL_NUM"]))
+                                                {
+                                                    row["MultiplePieces"] = 3;
+                                                }
                                             }
-                                        }
+                                        }));
 
                                         Message = Speech.Setting.CheckOut.InputSuccess;
                                         ImportMessage += no + Message;
@@ -2189,6 +2193,10 @@ namespace FenleRa.ViewModels.OM
                 backgroundWorker.RunWorkerCompleted += (sender, e) =>
                 {
                     IsLoading = false;
+                    if (!string.IsNullOrEmpty(e.Result as string))
+                    {
+                        MessageBox.Show(e.Result as string);
+                    }
                     Data = Data.DefaultView.ToTable();
                     DataView dt1 = new DataView(Data);
                     DataTable dt2 = dt1.ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
