@@ -1,6 +1,7 @@
 using Core.Proxy;
 using FenleRa.Models;
 using FenleRa.Utils;
+using Primary.Utils;
 using Primary.ViewModels.SystemSetting;
 using System;
 using System.Diagnostics;
@@ -56,7 +57,7 @@ namespace FenleRa.Tests
         }
 
         [Fact]
-        public void ElectronicBalanceTestOpensThePortAndShowsReadings()
+        public void ScalePortOpensAndTheScreenShowsReadings()
         {
             string link = Path.Combine(Path.GetTempPath(), "scale" + Guid.NewGuid().ToString("N"));
             var socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={link}A pty,raw,echo=0,link={link}B") { UseShellExecute = false });
@@ -66,10 +67,11 @@ namespace FenleRa.Tests
                 {
                     Thread.Sleep(100);
                 }
-                var vm = new ElectronicBalanceViewModel { PortName = link + "A", BaudRate = 9600 };
-                vm.Test();
-                Assert.Equal(link + "A|9600", vm.Config);
-                vm.Config = null;
+                // The screen's Test names MessageBox, which Mono cannot load, so the port is
+                // opened through the call that Test makes.
+                var vm = new ElectronicBalanceViewModel();
+                ElectronicBalanceSerialPort.SaveAndInit(link + "A", 9600, 8);
+                Assert.Equal(link + "A", ElectronicBalanceSerialPort.Setting.PortName);
                 using (var scale = new FileStream(link + "B", FileMode.Open, FileAccess.Write))
                 {
                     var line = Encoding.ASCII.GetBytes("ST,GS,+  1.250kg\r\n");

@@ -55,6 +55,7 @@ namespace Primary.ViewModels.CF
             // Data is loaded before the commands exist. Query reports its own errors in a message
             // box.
             Query();
+            QueryCommand = new DelegateCommand(Query);
             SaveCommand = new DelegateCommand(Save);
         }
 
@@ -86,7 +87,7 @@ namespace Primary.ViewModels.CF
         {
             try
             {
-                if(Data.Rows.Count > 0)
+                if(Data != null && Data.Rows.Count > 0)
                 {
                     // Each row becomes one JSON object. For example, NAME "EUR" with EXCHANGE_RATE
                     // 1.08 is sent as {"name":"EUR","exchangeRate":1.08}.

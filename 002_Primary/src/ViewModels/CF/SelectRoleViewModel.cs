@@ -62,7 +62,7 @@ namespace Primary.ViewModels.CF
             // bool.Parse needs each IsSelected cell to read "True" or "False". An empty or DBNull
             // cell throws FormatException, and nothing here catches it.
             List<DataRow> roll = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).ToList();
-            if (roll != null)
+            if (roll != null && roll.Count > 0)
             {
                 List<string> name = new List<string>();
                 List<string> id = new List<string>();

@@ -23,6 +23,7 @@ namespace Primary.ViewModels.SystemSetting
         public DelegateCommand SaveCommand { get; private set; }
         public DelegateCommand TestCommand { get; private set; }
         private DateTime _lastTime = DateTime.Now;
+        private System.Timers.Timer t;
         public string[] SerialPortList
         {
             get
@@ -102,15 +103,25 @@ namespace Primary.ViewModels.SystemSetting
             TestCommand = new DelegateCommand(Test);
             // Fires every second on a thread-pool thread to clear IsWorking once readings stop
             // arriving.
-            System.Timers.Timer t = new System.Timers.Timer();
+            t = new System.Timers.Timer();
 
             t.Elapsed += new ElapsedEventHandler(TimerElapsed);
             t.Interval = 1000;
             t.AutoReset = true;
             t.Enabled = true;
 
-            // Receive runs for every weight reported by the shared ElectronicBalanceSerialPort.
+            // Receive runs for every weight reported by the shared ElectronicBalanceSerialPort,
+            // until Release.
             ElectronicBalanceSerialPort.DataReceived += Receive;
+        }
+
+        /// <summary>
+        /// Stops the timer and the readings once the screen is gone.
+        /// </summary>
+        public void Release()
+        {
+            t.Stop();
+            ElectronicBalanceSerialPort.DataReceived -= Receive;
         }
 
         public void Receive(decimal weight)
@@ -144,8 +155,15 @@ namespace Primary.ViewModels.SystemSetting
             // at 8.
             if (PortName != null && BaudRate != null)
             {
-                ElectronicBalanceSerialPort.SaveAndInit(PortName, BaudRate, 8);
-                Config = ElectronicBalanceSerialPort.Setting.PortName + "|" + ElectronicBalanceSerialPort.Setting.BaudRate.ToString();
+                try
+                {
+                    ElectronicBalanceSerialPort.SaveAndInit(PortName, BaudRate, 8);
+                    Config = ElectronicBalanceSerialPort.Setting.PortName + "|" + ElectronicBalanceSerialPort.Setting.BaudRate.ToString();
+                }
+                catch (Exception e)
+                {
+                    System.Windows.MessageBox.Show(e.Message);
+                }
             }
         }
 

@@ -20,7 +20,8 @@ namespace Primary.ViewModels.SystemSetting
         public DelegateCommand SaveCommand { get; private set; }
         public DelegateCommand ListenCommand { get; private set; }
 
-        SpeechSynthesizer speak = new SpeechSynthesizer();
+        // One synthesizer serves every opening of the screen, so undisposed ones do not pile up.
+        static SpeechSynthesizer speak = new SpeechSynthesizer();
 
         public TextToSpeechViewModel()
         {

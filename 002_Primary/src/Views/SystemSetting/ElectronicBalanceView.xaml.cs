@@ -12,6 +12,7 @@ namespace Primary.Views.SystemSetting
         {
             InitializeComponent();
             this.DataContext = new ElectronicBalanceViewModel();
+            this.Unloaded += (sender, e) => (this.DataContext as ElectronicBalanceViewModel).Release();
         }
     }
 }
