@@ -16,12 +16,12 @@ namespace FenleRa.Converters
         {
             //只有账单已发送并且超期才可以删除 status=1
             //账单超过账期时（账单日期小于当前时间)或者余额为0时可以删除账单
-            var waybillNum= Convert.ToString(value);
-            if (!string.IsNullOrEmpty(waybillNum))
+            var billNum= Convert.ToString(value);
+            if (!string.IsNullOrEmpty(billNum))
             {
                 // Single quotes are doubled because the bill number is put straight into the SQL
                 // text.
-                var safeWaybillNum = waybillNum.Replace("'", "''");
+                var safeBillNum = billNum.Replace("'", "''");
                 // Remaining amount is credit limit minus order totals not yet on a bill whose
                 // status is non-zero; clients whose feature is "test" are left out of that
                 // balance.
@@ -43,7 +43,7 @@ namespace FenleRa.Converters
                                                                       group by o.client_id) ob
                                                              on ob.client_id = c. id ) c
                                                 on cb.client_id = c.id
-                                             where cb.status=1  and cb.bill_num='{safeWaybillNum}'"; ;
+                                             where cb.status=1  and cb.bill_num='{safeBillNum}'";
                 var data = DataRequest.QueryDictionary(sql, true);
                 // No matching sent bill means deletion is not allowed.
                 if (data == null)
@@ -52,8 +52,8 @@ namespace FenleRa.Converters
                 }
                 // A missing balance becomes null, not zero, so only a true zero balance allows
                 // deletion here.
-                var remaing = Converter.Convert<int?>(data["REMAINING_AMOUNT"]);
-                if(remaing == 0)
+                var remaining = Converter.Convert<int?>(data["REMAINING_AMOUNT"]);
+                if(remaining == 0)
                     return true;
                 DateTime now = DateTime.Today;
                 DateTime? date = Converter.Convert<DateTime?>(data["BILL_DATE"]);

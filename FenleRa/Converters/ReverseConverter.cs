@@ -14,7 +14,6 @@ namespace FenleRa.Converters
         {
             // Only 1 counts as true; other numbers, other text and other types give null, not
             // true.
-            int fw = 1;
             bool? b = null;
             if (value == null)
             {
@@ -37,7 +36,7 @@ namespace FenleRa.Converters
                 {
                     b = false;
                 }
-                else if ((value as int?) == fw)
+                else if ((value as int?) == 1)
                 {
                     b = true;
                 }
@@ -48,7 +47,7 @@ namespace FenleRa.Converters
                 {
                     b = false;
                 }
-                else if ((value as decimal?) == fw)
+                else if ((value as decimal?) == 1)
                 {
                     b = true;
                 }
@@ -62,7 +61,6 @@ namespace FenleRa.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int fw = 1;
             bool? b = null;
             if (value == null)
             {
@@ -85,7 +83,7 @@ namespace FenleRa.Converters
                 {
                     b = false;
                 }
-                else if ((value as int?) == fw)
+                else if ((value as int?) == 1)
                 {
                     b = true;
                 }
@@ -96,7 +94,7 @@ namespace FenleRa.Converters
                 {
                     b = false;
                 }
-                else if ((value as decimal?) == fw)
+                else if ((value as decimal?) == 1)
                 {
                     b = true;
                 }

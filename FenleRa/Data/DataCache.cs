@@ -711,13 +711,13 @@ namespace FenleRa.Data
             Info(new LoadingEvent(description, LoadingEvent.LoadingEventType.Start));
             try
             {
-                var resutl =
+                var result =
                  DataRequest.Post<List<ServiceProviderConnectionMessage>>("/data/config/privder/api", "", 300000, true);
                 // A reply whose Status is not exactly "success" is treated as a failure without an
                 // error message and leaves the cached list unchanged.
-                if (resutl.Status == "success")
+                if (result.Status == "success")
                 { 
-                    ConnectedServiceProvider = resutl.Data; 
+                    ConnectedServiceProvider = result.Data; 
                     Info(new LoadingEvent(description, LoadingEvent.LoadingEventType.Success));
                     return ConnectedServiceProvider ;
                 }
@@ -754,9 +754,9 @@ namespace FenleRa.Data
                 var table = new DataTable();
                 table.Columns.Add("Name", typeof(string));
                 table.Columns.Add("IsSelected", typeof(bool));
-                var resutl =
+                var result =
                  DataRequest.Post<List<object>>("/data/config/tracking/network", "", 300000, true);
-                if (resutl.Status == "success")
+                if (result.Status == "success")
                 {
                     // A "none" entry always comes first, so index 0 never refers to a real
                     // network.
@@ -765,12 +765,12 @@ namespace FenleRa.Data
                     row["Name"] = Language.Get("Lang.None");
                     table.Rows.Add(row);
 
-                    for (int i = 0; i < resutl.Data.Count; i++)
+                    for (int i = 0; i < result.Data.Count; i++)
                     { 
                         DataRow dr = table.NewRow(); 
                         dr["IsSelected"] =false; 
                         // Each returned item is turned into its string form to become a name.
-                        dr["Name"] = Converter.Convert<string>( resutl.Data[i].ToString());
+                        dr["Name"] = Converter.Convert<string>( result.Data[i].ToString());
                         table.Rows.Add(dr);
                     }
                     ConnectedTrackNetwrok = table;

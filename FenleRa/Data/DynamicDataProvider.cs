@@ -7,8 +7,6 @@ using FenleRa.Utils;
 using Core.Proxy;
 namespace FenleRa.Data
 {
-#pragma warning disable CS0168, CS0219
-
     /// <summary>
     /// Builds selection lists for lookup controls. Each list comes from a cached table when Cache
     /// is set, and otherwise from the matching DataCache.Load call. When Optional is set, a leading
@@ -43,7 +41,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.ExpressModel; }
                 if (table == null)
                 {
@@ -77,7 +75,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.Role; }
                 if (table == null) { table = DataCache.LoadRole(); }
                 // The blank row gets only NAME, so all other columns of index 0 are DBNull. Code
@@ -101,7 +99,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.Organization; }
                 if (table == null)
                 {
@@ -164,7 +162,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.ServiceProvider; }
                 if (table == null)
                 {
@@ -198,7 +196,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.ReplenishmentType; }
                 if (table == null) { table = DataCache.LoadReplenishmentType(); }
                 var items = new ReplenishmentType[table.Rows.Count];
@@ -223,7 +221,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.ServiceType; }
                 if (table == null) { table = DataCache.LoadServiceType(); }
                 var items = new ServiceType[table.Rows.Count];
@@ -256,7 +254,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.SortingRule; }
                 if (table == null) { table = DataCache.LoadSortingRule(); }
                 var items = new SortingRule[table.Rows.Count];
@@ -286,7 +284,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.Price; }
                 if (table == null) { table = DataCache.LoadPrice(); }
                 // Customer prices and supplier costs share the Models.Price shape and differ only
@@ -321,7 +319,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.SupplierCost; }
                 if (table == null) { table = DataCache.LoadSupplierCost(); }
                 var items = new Models.Price[table.Rows.Count];
@@ -354,7 +352,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.Currency; }
                 if (table == null) { table = DataCache.LoadCurrency(); }
                 var items = new Currency[table.Rows.Count];
@@ -377,7 +375,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.Schedule; }
                 if (table == null) { table = DataCache.LoadSchedule(); }
                 // A growing list is used instead of a fixed-size array because rows can be
@@ -411,7 +409,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.User; }
                 if (table == null)
                 {
@@ -439,7 +437,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.Client; }
                 if (table == null)
                 {
@@ -472,7 +470,7 @@ namespace FenleRa.Data
             {
                 // This getter returns the list object from DataCache directly (a copy of it when
                 // the "none" entry is added) rather than converting from a table.
-                var model = (System.Collections.Generic.List<ServiceProviderConnectionMessage>)null;
+                List<ServiceProviderConnectionMessage> model = null;
                 if (this.Cache) { model = DataCache.ConnectedServiceProvider; }
                 if (model == null)
                 {
@@ -487,13 +485,13 @@ namespace FenleRa.Data
             }
         }
 
-        public System.Data.DataTable ConnectedTrackNetwrok
+        public DataTable ConnectedTrackNetwrok
         {
             get
             {
                 // This table is returned as loaded. It gets no "none" row even when Optional is
                 // set.
-                var model = (System.Data.DataTable)null;
+                DataTable model = null;
                 if (this.Cache) { model = DataCache.ConnectedTrackNetwrok; }
                 if (model == null)
                 {
@@ -507,7 +505,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.ExpressModelGroup; }
                 if (table == null)
                 {
@@ -531,7 +529,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.Destination; }
                 if (table == null)
                 {
@@ -605,7 +603,7 @@ namespace FenleRa.Data
         {
             get
             {
-                var table = (System.Data.DataTable)null;
+                DataTable table = null;
                 if (this.Cache) { table = DataCache.OrderTrack; }
                 if (table == null)
                 {
@@ -692,5 +690,4 @@ namespace FenleRa.Data
         }
 
     }
-#pragma warning restore CS0168, CS0219
 }

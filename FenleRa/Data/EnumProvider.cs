@@ -105,7 +105,7 @@ public class EnumProvider
                     Value = "amount",
                     Name = Language.Get("Lang.Enum.Apportion.amount")
                 },
-            }.ToList()??[];
+            };
             if (Optional)
             {
                 result.Insert(0, new StringEntry() { Name = Language.Get("Lang.None") });
@@ -444,7 +444,7 @@ public class EnumProvider
                     Value = 3,
                     Name = Language.Get("Lang.Enum.InvoiceType.3")
                 },
-            }.ToList()??[];
+            };
             if (Optional)
             {
                 result.Insert(0, new IntEntry() { Name = Language.Get("Lang.None") });
@@ -501,7 +501,7 @@ public class EnumProvider
                     Value = 3,
                     Name = Language.Get("Lang.Enum.ClientSource.3")
                 },
-            }.ToList()??[];
+            };
             if (Optional)
             {
                 result.Insert(0, new IntEntry() { Name = Language.Get("Lang.None") });
@@ -596,7 +596,7 @@ public class EnumProvider
                     Value = 1,
                     Name = Language.Get("Lang.Enum.VolumetricType.1")
                 },
-            }.ToList()??[];
+            };
             if (Optional)
             {
                 result.Insert(0, new IntEntry() { Name = Language.Get("Lang.None") });
@@ -668,7 +668,7 @@ public class EnumProvider
                     Value = 12000,
                     Name = Language.Get("Lang.Enum.VolumetricMethod.÷12000")
                 },
-            }.ToList()??[];
+            };
             if (Optional)
             {
                 result.Insert(0, new IntEntry() { Name = Language.Get("Lang.None") });
@@ -732,7 +732,7 @@ public class EnumProvider
                     Value = 2,
                     Name = Language.Get("Lang.Enum.PriceType.2")
                 },
-            }.ToList()??[];
+            };
             if (Optional)
             {
                 result.Insert(0, new IntEntry() { Name = Language.Get("Lang.None") });
@@ -1231,7 +1231,7 @@ public class EnumProvider
                     Value = 2,
                     Name = Language.Get("Lang.Status.SiteForwarding.ReceiveResult.2")
                 }
-            }.ToList()??[];
+            };
             if (Optional)
             {
                 result.Insert(0, new IntEntry() { Name = Language.Get("Lang.None") });
@@ -1522,7 +1522,7 @@ public class EnumProvider
                     Value = 2,
                     Name = Language.Get("Lang.Enum.OrderCancelStatus.2")
                 },
-            }.ToList() ?? [];
+            };
             if (Optional)
             {
                 result.Insert(0, new IntEntry() { Name = Language.Get("Lang.None") });

@@ -30,82 +30,73 @@ namespace FenleRa.Utils
         /// <returns></returns>
         public static object Convert(object value, Type type)
         {
-            try
+            if (IsNullableType(type))
             {
-                if (IsNullableType(type))
+                if (value == null || value == System.Convert.DBNull)
                 {
-                    if (value == null || value == System.Convert.DBNull)
-                    {
-                        return null;
-                    }
-                    // The string "True" or "False" maps to 1 or 0 so boolean text can fill numeric
-                    // columns.
-                    if (type.Equals(typeof(Nullable<Int32>)) || type.Equals(typeof(Nullable<Int16>)) || type.Equals(typeof(Nullable<Int64>)) || type.Equals(typeof(Nullable<decimal>)))
-                    {
-                        if (value.Equals("True"))
-                        {
-                            value = 1;
-                        }
-                        else if (value.Equals("False"))
-                        {
-                            value = 0;
-                        }
-
-                    }
-                    else if (type.Equals(typeof(Nullable<Boolean>)))
-                    {
-                        if (value.Equals("1") || value.Equals(1))
-                        {
-                            value = true;
-                        }
-                        else if (value.Equals("0") || value.Equals(0))
-                        {
-                            value = false;
-                        }
-                    }
-                    // ChangeType cannot target Nullable<T>, so the value is converted to the
-                    // underlying type instead.
-                    NullableConverter newType = new NullableConverter(type);
-                    return System.Convert.ChangeType(value, newType.UnderlyingType);
+                    return null;
                 }
-                else
+                // The string "True" or "False" maps to 1 or 0 so boolean text can fill numeric
+                // columns.
+                if (type.Equals(typeof(Nullable<Int32>)) || type.Equals(typeof(Nullable<Int16>)) || type.Equals(typeof(Nullable<Int64>)) || type.Equals(typeof(Nullable<decimal>)))
                 {
-                    if (value == null || value == System.Convert.DBNull)
+                    if (value.Equals("True"))
                     {
-                        // For value types an empty value gives the type's default, e.g. 0.
-                        return type.IsValueType ? Activator.CreateInstance(type) : null;
+                        value = 1;
                     }
-                    if (type.Equals(typeof(Int32)) || type.Equals(typeof(Int16)) || type.Equals(typeof(Int64)) || type.Equals(typeof(decimal)))
+                    else if (value.Equals("False"))
                     {
-                        if (value.Equals("True"))
-                        {
-                            value = 1;
-                        }
-                        else if (value.Equals("False"))
-                        {
-                            value = 0;
-                        }
+                        value = 0;
+                    }
 
-                    }
-                    else if (type.Equals(typeof(Boolean)))
-                    {
-                        if (value.Equals("1") || value.Equals(1))
-                        {
-                            value = true;
-                        }
-                        else if (value.Equals("0") || value.Equals(0))
-                        {
-                            value = false;
-                        }
-                    }
-                    return System.Convert.ChangeType(value, type);
                 }
-
+                else if (type.Equals(typeof(Nullable<Boolean>)))
+                {
+                    if (value.Equals("1") || value.Equals(1))
+                    {
+                        value = true;
+                    }
+                    else if (value.Equals("0") || value.Equals(0))
+                    {
+                        value = false;
+                    }
+                }
+                // ChangeType cannot target Nullable<T>, so the value is converted to the
+                // underlying type instead.
+                NullableConverter newType = new NullableConverter(type);
+                return System.Convert.ChangeType(value, newType.UnderlyingType);
             }
-            catch (Exception)
+            else
             {
-                // A value that cannot be converted is reported to the caller, not read as 0.
-                throw;
+                if (value == null || value == System.Convert.DBNull)
+                {
+                    // For value types an empty value gives the type's default, e.g. 0.
+                    return type.IsValueType ? Activator.CreateInstance(type) : null;
+                }
+                if (type.Equals(typeof(Int32)) || type.Equals(typeof(Int16)) || type.Equals(typeof(Int64)) || type.Equals(typeof(decimal)))
+                {
+                    if (value.Equals("True"))
+                    {
+                        value = 1;
+                    }
+                    else if (value.Equals("False"))
+                    {
+                        value = 0;
+                    }
+
+                }
+                else if (type.Equals(typeof(Boolean)))
+                {
+                    if (value.Equals("1") || value.Equals(1))
+                    {
+                        value = true;
+                    }
+                    else if (value.Equals("0") || value.Equals(0))
+                    {
+                        value = false;
+                    }
+                }
+                return System.Convert.ChangeType(value, type);
             }
         }
         /// <summary>
