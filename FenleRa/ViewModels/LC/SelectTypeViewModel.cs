@@ -53,9 +53,9 @@ namespace FenleRa.ViewModels.LC
 
         public int? ServiceTypeId { get => _serviceTypeId; set { _serviceTypeId = value; this.RaisePropertyChanged("ServiceTypeId"); } }
 
-        private int? _serviceProvideId;
+        private int? _serviceProviderId;
 
-        public int? ServiceProvideId { get => _serviceProvideId; set { _serviceProvideId = value; this.RaisePropertyChanged("ServiceProvideId"); } }
+        public int? ServiceProviderId { get => _serviceProviderId; set { _serviceProviderId = value; this.RaisePropertyChanged("ServiceProviderId"); } }
 
         public SelectTypeViewModel()
         {
@@ -66,12 +66,12 @@ namespace FenleRa.ViewModels.LC
 
         public void Query()
         {
-            if (ServiceProvideId != null)
+            if (ServiceProviderId != null)
             {
-                // ServiceProvideId is an int, so it is formatted as a number into the SQL text.
-                string sql = $"select * from t_service_type t where t.service_provider_id={this.ServiceProvideId}";
+                // ServiceProviderId is an int, so it is formatted as a number into the SQL text.
+                string sql = $"select * from t_service_type t where t.service_provider_id={this.ServiceProviderId}";
                 // The extra IsSelected column defaults to false so OK can parse every row's flag.
-                var dt = DataRequest.Query(sql, FenleRa.Utils.DataColumnUtils.IsSelectedDefaultFalse);
+                var dt = DataRequest.Query(sql, DataColumnUtils.IsSelectedDefaultFalse);
                 if (dt != null)
                 {
                     this.DataTable = dt;
@@ -86,16 +86,16 @@ namespace FenleRa.ViewModels.LC
             if (dataRows != null && dataRows.Count > 0)
             {
                 List<string> names = new List<string>();
-                List<string> CODE = new List<string>();
+                List<string> ids = new List<string>();
                 foreach (var item in dataRows)
                 {
                     names.Add(item["NAME"].ToString());
-                    CODE.Add(item["ID"].ToString());
+                    ids.Add(item["ID"].ToString());
                 }
                 // Names and IDs are joined in the same order, so position n in ServiceType matches
                 // position n in Result.
                 this.ServiceType = String.Join(",", names);
-                this.Result = String.Join(",", CODE);
+                this.Result = String.Join(",", ids);
 
                 if (window != null)
                 {

@@ -181,7 +181,7 @@ namespace FenleRa.ViewModels.OM
                         {
                             Dictionary<string, long> dic = new Dictionary<string, long>
                             {
-                                { "id", long.Parse(id.ToString()) }
+                                { "id", long.Parse(id) }
                             };
                             list.Add(dic);
                         }

@@ -180,10 +180,10 @@ namespace FenleRa.ViewModels.OM
             SaveServiceTypeData = new DynamicDataProvider().ServiceType;
             ServiceTypeData = new DynamicDataProvider().ServiceType;
             SaveCommand = new DelegateCommand<Window>(Add);
-            CloseCommand = new DelegateCommand<Window>(CloseWindown);
+            CloseCommand = new DelegateCommand<Window>(CloseWindow);
             SelectedChangeCommand = new DelegateCommand(SelectedChange);
             SelectTypeCommand = new DelegateCommand(SelectType);
-            SelectServiceProviderCommand = new DelegateCommand(SelectServiceProvide);
+            SelectServiceProviderCommand = new DelegateCommand(SelectServiceProvider);
             SelectServiceTypeCommand = new DelegateCommand(SelectServiceType);
         }
 
@@ -191,7 +191,7 @@ namespace FenleRa.ViewModels.OM
         /// <summary>
         /// 查询
         /// </summary>
-        private void SelectServiceProvide()
+        private void SelectServiceProvider()
         {
             try
             {
@@ -241,12 +241,12 @@ namespace FenleRa.ViewModels.OM
         {
             if (ServiceProviderId!=null)
             {
-                Views.LC.SelectTypeWindow win = new Views.LC.SelectTypeWindow();
-                (win.DataContext as SelectTypeViewModel).ServiceProvideId = ServiceProviderId;
+                SelectTypeWindow win = new SelectTypeWindow();
+                (win.DataContext as SelectTypeViewModel).ServiceProviderId = ServiceProviderId;
                 if (win.ShowDialog() == true)
                 {
                     this.ServiceType = (win.DataContext as SelectTypeViewModel).ServiceType;
-                    this.ServiceTypeId = Converter.Convert<string>((win.DataContext as SelectTypeViewModel).Result);
+                    this.ServiceTypeId = (win.DataContext as SelectTypeViewModel).Result;
                 }
             }
             else
@@ -259,9 +259,8 @@ namespace FenleRa.ViewModels.OM
         {
             if (Converter.Convert<int?>(ServiceTypeId) != null)
             {
-                Dictionary<string, object> dic = new Dictionary<string, object>();
                 string query = $"select t.service_provider_id from t_service_type t where t.id={Converter.Convert<int?>(ServiceTypeId)}";
-                dic = DataRequest.QueryDictionary(query);
+                Dictionary<string, object> dic = DataRequest.QueryDictionary(query);
                 if (Converter.Convert<int?>(dic["SERVICE_PROVIDER_ID"]) != null)
                 {
                     this.ServiceProviderId = Converter.Convert<int?>(dic["SERVICE_PROVIDER_ID"]);
@@ -275,10 +274,10 @@ namespace FenleRa.ViewModels.OM
             {
                 var postData = new
                 {
-                    outSite = Converter.Convert<string>(OutSite),
-                    serviceProviderId = Converter.Convert<int?>(ServiceProviderId),
+                    outSite = OutSite,
+                    serviceProviderId = ServiceProviderId,
                     serviceTypeId = Converter.Convert<int?>(ServiceTypeId),
-                    memmo = Converter.Convert<string>(Memo),
+                    memmo = Memo,
                 };
                 if (postData.serviceProviderId == null && postData.serviceTypeId == null)
                 {
@@ -303,7 +302,7 @@ namespace FenleRa.ViewModels.OM
             }
         }
 
-        public void CloseWindown(Window win)
+        public void CloseWindow(Window win)
         {
             win.Close();
         }

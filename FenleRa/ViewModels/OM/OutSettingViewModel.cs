@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows;
+using FenleRa.Models.Settings;
 using FenleRa.Utils;
 using Core.Proxy;
 
@@ -25,13 +26,13 @@ namespace FenleRa.ViewModels.OM
         private bool _isAutoPrint;
         private bool _isReadOutVoice;
         private bool _isElectronicBalanceWeight;
-        private System.Data.DataRowView _row;
-        private System.Data.DataTable _data;
-        private System.String _description;
-        private System.String _name;
-        private System.String _alphabetlength;
-        private System.String _digitLength;
-        public bool _isselected;
+        private DataRowView _row;
+        private DataTable _data;
+        private string _description;
+        private string _name;
+        private string _alphabetLength;
+        private string _digitLength;
+        public bool _isSelected;
         private string _bagNumber;
         private string _bagRule;
 
@@ -43,7 +44,7 @@ namespace FenleRa.ViewModels.OM
         /// and tags rows with it, so Load must run before Add or the rows are saved under an empty
         /// BagType.
         /// </summary>
-        string site = "";
+        string bagType = "";
         private bool _isChecked;
 
         public DelegateCommand DeleteLineCommand { get; private set; }
@@ -63,7 +64,7 @@ namespace FenleRa.ViewModels.OM
         public bool IsElectronicBalanceWeight { get { return _isElectronicBalanceWeight; } set { _isElectronicBalanceWeight = value; this.RaisePropertyChanged("IsElectronicBalanceWeight"); } }
 
 
-        public System.Data.DataRowView Row
+        public DataRowView Row
         {
             get
             {
@@ -77,7 +78,7 @@ namespace FenleRa.ViewModels.OM
                 {
                     // Only Description is copied from the selected row; other fields keep their
                     // previous values.
-                    this.Description = Utils.Converter.Convert<string>(_row["Description"]);
+                    this.Description = Converter.Convert<string>(_row["Description"]);
                 }
 
                 this.RaisePropertyChanged("Row");
@@ -88,17 +89,17 @@ namespace FenleRa.ViewModels.OM
         /// <summary>
         /// 表格数据
         /// </summary>
-        public System.Data.DataTable Data { get => _data; set { _data = value; this.RaisePropertyChanged("Data"); } }
+        public DataTable Data { get => _data; set { _data = value; this.RaisePropertyChanged("Data"); } }
         /// <summary>
         /// 备注
         /// </summary>
         public String Description { get => _description; set { _description = value; this.RaisePropertyChanged("Description"); } }
         public String Name { get => _name; set { _name = value; this.RaisePropertyChanged("Name"); } }
-        public String AlphabetLength { get => _alphabetlength; set { _alphabetlength = value; this.RaisePropertyChanged("AlphabetLength"); } }
+        public String AlphabetLength { get => _alphabetLength; set { _alphabetLength = value; this.RaisePropertyChanged("AlphabetLength"); } }
 
         public String DigitLength { get => _digitLength; set { _digitLength = value; this.RaisePropertyChanged("DigitLength"); } }
 
-        public bool IsSelected { get => _isselected; set { _isselected = value; this.RaisePropertyChanged("IsSelected"); } }
+        public bool IsSelected { get => _isSelected; set { _isSelected = value; this.RaisePropertyChanged("IsSelected"); } }
         public string VisiIn { get => _visiIn; set { _visiIn = value; this.RaisePropertyChanged("VisiIn"); } }
         public string BagNumber { get => _bagNumber; set { _bagNumber = value; this.RaisePropertyChanged("BagNumber"); } }
         public string BagRule { get => _bagRule; set { _bagRule = value; this.RaisePropertyChanged("BagRule"); } }
@@ -109,7 +110,7 @@ namespace FenleRa.ViewModels.OM
 
             this.LoadCommand = new DelegateCommand(this.Load);
             this.SaveCommand = new DelegateCommand<Window>(this.Add);
-            this.CloseCommand = new DelegateCommand<Window>(this.CloseWindown);
+            this.CloseCommand = new DelegateCommand<Window>(this.CloseWindow);
             this.AddLineCommand = new DelegateCommand(this.AddLine);
             this.DeleteLineCommand = new DelegateCommand(this.DeleteLine);
             this.Data = new DataTable();
@@ -132,7 +133,7 @@ namespace FenleRa.ViewModels.OM
                     drs.Add(dr);
                 }
             }
-            foreach (System.Data.DataRow dr in drs)
+            foreach (DataRow dr in drs)
             {
                 this.Data.Rows.Remove(dr);
             }
@@ -140,7 +141,7 @@ namespace FenleRa.ViewModels.OM
 
         public void AddLine()
         {
-            System.Data.DataRow dr = this.Data.NewRow();
+            DataRow dr = this.Data.NewRow();
             dr["IsSelected"] = false;
             this.Data.Rows.Add(dr);
             // Replacing Data with a copy raises the Data notification so the grid rebinds and
@@ -157,8 +158,8 @@ namespace FenleRa.ViewModels.OM
             {
                 // The column order here must match ItemArray order of the stored rows, since Load
                 // copies rows by position.
-                this.Data = new System.Data.DataTable();
-                this.Data.Columns.Add("IsSelected", typeof(System.Boolean));
+                this.Data = new DataTable();
+                this.Data.Columns.Add("IsSelected", typeof(bool));
                 this.Data.Columns.Add("Name", typeof(string));
                 this.Data.Columns.Add("AlphabetLength", typeof(string));
                 this.Data.Columns.Add("DigitLength", typeof(string));
@@ -166,7 +167,7 @@ namespace FenleRa.ViewModels.OM
                 this.Data.Columns.Add("BagRule", typeof(string));
                 this.Data.Columns.Add("Description", typeof(string));
 
-                var set = Utils.SerializeUtils.Get<Models.Settings.OrderInputPreSettingModel>();
+                var set = SerializeUtils.Get<OrderInputPreSettingModel>();
                 this.IsReadWeight = set.IsReadWeight;
                 this.IsReadExpressModel = set.IsReadExpressModel;
                 this.IsReadServiceType = set.IsReadServiceType;
@@ -178,11 +179,11 @@ namespace FenleRa.ViewModels.OM
                 // reads and writes.
                 if (VisiIn != "Collapsed")
                 {
-                    site = "Out";
+                    bagType = "Out";
                 }
                 else
                 {
-                    site = "Site";
+                    bagType = "Site";
                 }
                 if (set.BagNumData == null)
                 {
@@ -199,7 +200,7 @@ namespace FenleRa.ViewModels.OM
                     {
                         // Only rows of this screen's BagType are shown; other screens' rows stay
                         // in the stored table.
-                        var rows = set.BagRuleData.AsEnumerable().Where(i => i["BagType"].ToString() == site).ToList();
+                        var rows = set.BagRuleData.AsEnumerable().Where(i => i["BagType"].ToString() == bagType).ToList();
                         if (rows.Count > 0)
                         {
                             foreach (var row in rows)
@@ -223,7 +224,7 @@ namespace FenleRa.ViewModels.OM
             catch (Exception exp)
             {
 
-                System.Windows.MessageBox.Show(exp.Message);
+                MessageBox.Show(exp.Message);
             }
         }
 
@@ -236,7 +237,7 @@ namespace FenleRa.ViewModels.OM
         {
             try
             {
-                var set = Utils.SerializeUtils.Get<Models.Settings.OrderInputPreSettingModel>();
+                var set = SerializeUtils.Get<OrderInputPreSettingModel>();
                 if (set.BagRuleData == null)
                 {
                     set.BagRuleData = new DataTable();
@@ -244,9 +245,9 @@ namespace FenleRa.ViewModels.OM
                 }
                 if (set.BagRuleData.Rows.Count > 0)
                 {
-                    // The filter quotes site inside the expression, so site must not contain a
+                    // The filter quotes bagType inside the expression, so bagType must not contain a
                     // single quote.
-                    var drs = set.BagRuleData.Select($"BagType='{site}'", "");
+                    var drs = set.BagRuleData.Select($"BagType='{bagType}'", "");
                     foreach (var dr in drs)
                     {
                         set.BagRuleData.Rows.Remove(dr);
@@ -260,14 +261,14 @@ namespace FenleRa.ViewModels.OM
                 {
                     // NewRow only creates a detached row with this.Data's schema; it is not added
                     // to this.Data.
-                    System.Data.DataRow dr = this.Data.NewRow();
+                    DataRow dr = this.Data.NewRow();
                     dr["IsSelected"] = false;
                     dr["Name"] = this.Data.Rows[i]["Name"].ToString();
                     dr["AlphabetLength"] = this.Data.Rows[i]["AlphabetLength"].ToString();
                     dr["DigitLength"] = this.Data.Rows[i]["DigitLength"].ToString();
-                    dr["BagType"] = site;
-                    string sa = "";
-                    string sb = "";
+                    dr["BagType"] = bagType;
+                    string letterText = "";
+                    string digitText = "";
                     if (dr["AlphabetLength"].ToString().Length > 0)
                     {
                         // The length text goes straight into the quantifier, e.g. "2" gives
@@ -275,41 +276,41 @@ namespace FenleRa.ViewModels.OM
                         // comma yields an invalid or literal pattern.
                         dr["BagRule"] += ("[A-Z]{" + dr["AlphabetLength"].ToString() + "}");
 
-                        string alp = null;
+                        string letters = null;
                         if (dr["AlphabetLength"].ToString().IndexOf(",") >= 0)
                         {
                             // The comma is replaced by the localized range word only for the
                             // readable description, e.g. "2,3" becomes 2, the word, then 3.
-                            alp = dr["AlphabetLength"].ToString().Replace(",", Language.Get("Lang.Title.To"));
+                            letters = dr["AlphabetLength"].ToString().Replace(",", Language.Get("Lang.Title.To"));
                         }
                         else
                         {
-                            alp = dr["AlphabetLength"].ToString();
+                            letters = dr["AlphabetLength"].ToString();
                         }
-                        dr["Description"] += string.Format(Language.Get("Lang.Alert.Letterlength"), dr["AlphabetLength"].ToString(), alp.ToString()) + "\r\n";
-                        sa += string.Format(Language.Get("Lang.Alert.Letter"), alp);
+                        dr["Description"] += string.Format(Language.Get("Lang.Alert.Letterlength"), dr["AlphabetLength"].ToString(), letters) + "\r\n";
+                        letterText += string.Format(Language.Get("Lang.Alert.Letter"), letters);
                     }
                     if (dr["DigitLength"].ToString().Length > 0)
                     {
                         dr["BagRule"] += ("\\d{" + dr["DigitLength"].ToString() + "}");
-                        string d = null;
+                        string digits = null;
                         if (dr["DigitLength"].ToString().IndexOf(",") >= 0)
                         {
-                            d = dr["DigitLength"].ToString().Replace(",", Language.Get("Lang.Title.To"));
+                            digits = dr["DigitLength"].ToString().Replace(",", Language.Get("Lang.Title.To"));
                         }
                         else
                         {
-                            d = dr["DigitLength"].ToString();
+                            digits = dr["DigitLength"].ToString();
                         }
-                        dr["Description"] += string.Format(Language.Get("Lang.Alert.DigitalLength"), dr["DigitLength"].ToString(), d.ToString()) + "\r\n";
-                        sb += string.Format(Language.Get("Lang.Alert.Digital"), d);
+                        dr["Description"] += string.Format(Language.Get("Lang.Alert.DigitalLength"), dr["DigitLength"].ToString(), digits) + "\r\n";
+                        digitText += string.Format(Language.Get("Lang.Alert.Digital"), digits);
                     }
 
                     // Anchored so the whole bag number must match, e.g. letters 2 and digits 8
                     // give ^[A-Z]{2}\d{8}$. With both lengths empty this is ^$, which matches only
                     // an empty number.
                     dr["BagRule"] = "^" + dr["BagRule"].ToString() + "$";
-                    dr["Description"] += string.Format(Language.Get("Lang.Alert.Space"), dr["Name"].ToString(), sa, sb);
+                    dr["Description"] += string.Format(Language.Get("Lang.Alert.Space"), dr["Name"].ToString(), letterText, digitText);
                     // If the stored table is empty, including when it lacks columns, it is
                     // replaced with the grid's schema so ItemArray fits by position.
                     if (set.BagRuleData.Rows.Count == 0)
@@ -335,16 +336,16 @@ namespace FenleRa.ViewModels.OM
                 set.IsElectronicBalanceWeight = IsElectronicBalanceWeight;
                 // Save persists the shared settings object fetched by Get, so changes to set must
                 // be made on that same instance.
-                Utils.SerializeUtils.Save<Models.Settings.OrderInputPreSettingModel>();
-                FenleRa.Utils.Toast.Show(Language.Get("Lang.SaveSuccess"));
+                SerializeUtils.Save<OrderInputPreSettingModel>();
+                Toast.Show(Language.Get("Lang.SaveSuccess"));
                 // Setting DialogResult closes the window, and throws if the window was not opened
                 // with ShowDialog.
                 win.DialogResult = true;
             }
-            catch (System.Exception e)
+            catch (Exception e)
             {
 
-                System.Windows.MessageBox.Show(e.Message);
+                MessageBox.Show(e.Message);
             }
         }
 
@@ -352,7 +353,7 @@ namespace FenleRa.ViewModels.OM
         /// 关闭界面
         /// </summary>
         /// <param name="win"></param>
-        public void CloseWindown(Window win)
+        public void CloseWindow(Window win)
         {
             win.Close();
         }

@@ -30,7 +30,7 @@ namespace FenleRa.ViewModels.OM
     public class ScanViewModel : NotificationObject
     {
 
-        #region Properies
+        #region Properties
 
         public DelegateCommand DeleteCommand { get; private set; }
         public DelegateCommand SaveCommand { get; private set; }
@@ -45,17 +45,17 @@ namespace FenleRa.ViewModels.OM
         public DelegateCommand SettingCommand { get; private set; }
 
 
-        private string _recevieWaybillnumber;
-        public string RecevieWaybillnumber
+        private string _receiveWaybillNumber;
+        public string ReceiveWaybillNumber
         {
             get
             {
-                return _recevieWaybillnumber;
+                return _receiveWaybillNumber;
             }
             set
             {
-                this._recevieWaybillnumber = value;
-                this.RaisePropertyChanged("RecevieWaybillnumber");
+                this._receiveWaybillNumber = value;
+                this.RaisePropertyChanged("ReceiveWaybillNumber");
             }
         }
 
@@ -711,7 +711,7 @@ namespace FenleRa.ViewModels.OM
             DeleteCommand = new DelegateCommand(Delete);
             CompleteCommand = new DelegateCommand(Complete);
             SaveCommand = new DelegateCommand(Save);
-            ConfirmSaveCommand = new DelegateCommand(Comfirm);
+            ConfirmSaveCommand = new DelegateCommand(Confirm);
             ExportCommand = new DelegateCommand(this.Export);
             ImportCommand = new DelegateCommand(Import);
             DownloadTemplateCommand = new DelegateCommand(DownloadTemplate);
@@ -733,11 +733,6 @@ namespace FenleRa.ViewModels.OM
 
                     BinaryFormatter formatter = new BinaryFormatter();
                     hashTable = (Hashtable)formatter.Deserialize(fs);
-                }
-                catch (Exception e)
-                {
-                    string error = "Failed to deserialize. Reason: " + e.Message;
-                    throw;
                 }
                 finally
                 {
@@ -765,26 +760,24 @@ namespace FenleRa.ViewModels.OM
         /// 总单号是否为空或提取单号格式
         /// </summary> 
         /// <returns></returns>
-        public string VerifyTheDataWaybillNum(string WaybillNum)
+        public string VerifyTheDataWaybillNum(string waybillNum)
         {
-            string Message = "";
-            Dictionary<string, object> mwbResult = new Dictionary<string, object>();
+            string message = "";
 
 
-            string mwb = "select t.waybill_num from t_main_waybill_item t where t.waybill_num=?";
+            string sql = "select t.waybill_num from t_main_waybill_item t where t.waybill_num=?";
 
-            mwbResult = DataRequest.QueryDictionary(mwb, new object[] { WaybillNum }, true);
+            Dictionary<string, object> mwbResult = DataRequest.QueryDictionary(sql, new object[] { waybillNum }, true);
             if (mwbResult["WAYBILL_NUM"] != null)
             {
-                Message = WaybillNum + Language.Get("Lang.OrderCheckOut");
+                message = waybillNum + Language.Get("Lang.OrderCheckOut");
             }
 
-            return Message;
+            return message;
         }
 
         public void Query()
         {
-            Dictionary<string, object> pre_waybillnum = new Dictionary<string, object>();
             if (string.IsNullOrEmpty(this.MwbNum))
             {
                 this.WaybillNum = "";
@@ -823,7 +816,7 @@ namespace FenleRa.ViewModels.OM
                         if (Converter.Convert<string>(row["BagType"]) == "Out")
                         {
                             Regex regexObj = new Regex(regexStr);
-                            if (regexObj.IsMatch(WaybillNum.ToString().Trim()))
+                            if (regexObj.IsMatch(WaybillNum.Trim()))
                             {
                                 List<string> pieces = Data.AsEnumerable().Where(i => int.Parse(i["MultiplePieces"].ToString()) == 2).Select(i => i["WaybillNum"].ToString()).ToList();
                                 if (pieces.Count > 0)
@@ -850,7 +843,7 @@ namespace FenleRa.ViewModels.OM
                     }
                     if (SettingValue.BagNumData != null)
                     {
-                        var selected = SettingValue.BagNumData.AsEnumerable().Where(i => i["BagNum"].ToString() == WaybillNum.ToString().Trim() && i["BagType"].ToString() == "Out").ToList();
+                        var selected = SettingValue.BagNumData.AsEnumerable().Where(i => i["BagNum"].ToString() == WaybillNum.Trim() && i["BagType"].ToString() == "Out").ToList();
                         if (selected.Count > 0)
                         {
                             List<string> pieces = Data.AsEnumerable().Where(i => int.Parse(i["MultiplePieces"].ToString()) == 2).Select(i => i["WaybillNum"].ToString()).ToList();
@@ -895,8 +888,8 @@ namespace FenleRa.ViewModels.OM
             }
 
             //查询订单信息
-            string type = VerifyTheOrderData(WaybillNum.Trim());
-            if (type != "")
+            string message = VerifyTheOrderData(WaybillNum.Trim());
+            if (message != "")
             {
                 CheckOut();
             }
@@ -918,11 +911,11 @@ namespace FenleRa.ViewModels.OM
                     return;
                 }
                 //判断是否拦截
-                string type = Intercept(WaybillNum.Trim());
-                if (type != "")
+                string message = Intercept(WaybillNum.Trim());
+                if (message != "")
                 {
                     this.IsSuccess = false;
-                    this.Message = type;
+                    this.Message = message;
                     Speech.SpeakAsync(Speech.Setting.CheckOut.PassRequired);
                 }
 
@@ -965,16 +958,16 @@ namespace FenleRa.ViewModels.OM
                      where 1 = 1
                         ";
 
-                string tmp = "";
+                string numberFilter = "";
                 if ((InputType & 1) == 1)
                 {
-                    tmp += $@"or t.waybill_num = '{QuoteSqlText(WaybillNum)}' ";
+                    numberFilter += $@"or t.waybill_num = '{QuoteSqlText(WaybillNum)}' ";
                 }
                 if ((InputType & 2) == 2)
                 {
-                    tmp += $@"or t.transfer_num = '{QuoteSqlText(WaybillNum)}' ";
+                    numberFilter += $@"or t.transfer_num = '{QuoteSqlText(WaybillNum)}' ";
                 }
-                sql += $@" and ({tmp.Substring(2)}) ";
+                sql += $@" and ({numberFilter.Substring(2)}) ";
 
 
                 Result = DataRequest.QueryDictionary(sql);
@@ -1055,9 +1048,6 @@ namespace FenleRa.ViewModels.OM
                 {
                     Des = Converter.Convert<string>(Result["DES"]);
                 }
-                string Expres_name = Convert.ToString(Result["EXPRESS_MODEL_NAME"]) ?? "";
-                string Service_name = Convert.ToString(Result["SERVICE_TYPE_NAME"]) ?? "";
-                string message_des = Convert.ToString(Result["DES"]) ?? "";
 
 
                 if (SettingValue.IsReadExpressModel)
@@ -1109,23 +1099,18 @@ namespace FenleRa.ViewModels.OM
         {
             try
             {
-                //打包数据集
-                System.Collections.IList packageList = null;
-                string type = "";
                 string waybillnum = WaybillNumberRule.ReturnNo(WaybillNum);
                 if (!string.IsNullOrEmpty(waybillnum))
                 {
                     WaybillNum = waybillnum;
                 }
 
-                //查询出打包单列表
-                packageList = Data.AsEnumerable().Where(i => i["WaybillNum"].ToString() == WaybillNum).ToList();
-                type = @"
+                string orderSql = @"
                                             select t.scale_weight, t.waybill_num,t.transfer_num,t.pieces,t.des
                                                 from t_order t
                                                 where t.waybill_num = ? or t.transfer_num = ?";
-                Dictionary<string, object> dic_ps = DataRequest.QueryDictionary(type, new object[] { WaybillNum.Trim(), WaybillNum.Trim() }, true);
-                if (dic_ps["PIECES"] == null)
+                Dictionary<string, object> order = DataRequest.QueryDictionary(orderSql, new object[] { WaybillNum.Trim(), WaybillNum.Trim() }, true);
+                if (order["PIECES"] == null)
                 {
                     this.IsSuccess = false;
                     this.Message = Language.Get("Lang.Alert.NoShip", "Lang.Number");
@@ -1134,7 +1119,7 @@ namespace FenleRa.ViewModels.OM
                     IsWaybillnumberFocus = true;
                     return;
                 }
-                decimal weight = Math.Round(PackageWeight + Converter.Convert<decimal>(dic_ps["SCALE_WEIGHT"]), 3);
+                decimal weight = Math.Round(PackageWeight + Converter.Convert<decimal>(order["SCALE_WEIGHT"]), 3);
                 if (WeightLimit > 0 && WeightLimit < weight)
                 {
                     this.WaybillNum = "";
@@ -1167,9 +1152,9 @@ namespace FenleRa.ViewModels.OM
 
                 var obj = new
                 {
-                    waybillId = Converter.Convert<int?>(Id),
-                    packageNum = Converter.Convert<string>(PackageNum),
-                    waybillNum = Converter.Convert<string>(dic_ps["WAYBILL_NUM"])
+                    waybillId = Id,
+                    packageNum = PackageNum,
+                    waybillNum = Converter.Convert<string>(order["WAYBILL_NUM"])
 
                 };
                 string postData = JsonConvert.SerializeObject(obj);
@@ -1184,11 +1169,11 @@ namespace FenleRa.ViewModels.OM
                         newRow["Idx"] = Data.Rows.Count + 1;
                         newRow["ID"] = result.Data;
                         newRow["OperatingTime"] = DateTime.Now;
-                        newRow["WaybillNum"] = Converter.Convert<string>(dic_ps["WAYBILL_NUM"]);
-                        newRow["TransferNum"] = Converter.Convert<string>(dic_ps["TRANSFER_NUM"]);
+                        newRow["WaybillNum"] = Converter.Convert<string>(order["WAYBILL_NUM"]);
+                        newRow["TransferNum"] = Converter.Convert<string>(order["TRANSFER_NUM"]);
                         newRow["PackageNum"] = PackageNum;
-                        newRow["Pieces"] = Converter.Convert<int>(dic_ps["PIECES"]);
-                        if (Converter.Convert<int>(dic_ps["PIECES"]) == 1)
+                        newRow["Pieces"] = Converter.Convert<int>(order["PIECES"]);
+                        if (Converter.Convert<int>(order["PIECES"]) == 1)
                         {
                             newRow["MultiplePieces"] = 1;
                             Message = Speech.Setting.CheckOut.InputSuccess;
@@ -1202,13 +1187,13 @@ namespace FenleRa.ViewModels.OM
 
                             newRow["MultiplePieces"] = 2;
                         }
-                        newRow["Weight"] = Converter.Convert<decimal>(dic_ps["SCALE_WEIGHT"]);
+                        newRow["Weight"] = Converter.Convert<decimal>(order["SCALE_WEIGHT"]);
                         Data.Rows.Add(newRow);
                         Data = Data.DefaultView.ToTable();
 
                         IsSuccess = true;
 
-                        Speech.SpeakAsync(dic_ps["DES"].ToString() + Message);
+                        Speech.SpeakAsync(order["DES"].ToString() + Message);
                         WaybillNum = "";
                         IsWaybillnumberFocus = true;
                     }
@@ -1258,11 +1243,11 @@ namespace FenleRa.ViewModels.OM
                         newRow["Idx"] = Data.Rows.Count + 1;
                         newRow["ID"] = result.Data;
                         newRow["OperatingTime"] = DateTime.Now;
-                        newRow["WaybillNum"] = Converter.Convert<string>(dic_ps["WAYBILL_NUM"]);
-                        newRow["TransferNum"] = Converter.Convert<string>(dic_ps["TRANSFER_NUM"]);
+                        newRow["WaybillNum"] = Converter.Convert<string>(order["WAYBILL_NUM"]);
+                        newRow["TransferNum"] = Converter.Convert<string>(order["TRANSFER_NUM"]);
                         newRow["PackageNum"] = PackageNum;
-                        newRow["Pieces"] = Converter.Convert<int>(dic_ps["PIECES"]);
-                        if (Converter.Convert<int>(dic_ps["PIECES"]) == 1)
+                        newRow["Pieces"] = Converter.Convert<int>(order["PIECES"]);
+                        if (Converter.Convert<int>(order["PIECES"]) == 1)
                         {
                             newRow["MultiplePieces"] = 1;
                         }
@@ -1270,12 +1255,12 @@ namespace FenleRa.ViewModels.OM
                         {
                             newRow["MultiplePieces"] = 2;
                         }
-                        newRow["Weight"] = Converter.Convert<decimal>(dic_ps["SCALE_WEIGHT"]);
+                        newRow["Weight"] = Converter.Convert<decimal>(order["SCALE_WEIGHT"]);
                         Data.Rows.Add(newRow);
                         Data = Data.DefaultView.ToTable();
                         foreach (DataRow row in Data.Rows)
                         {
-                            if (Converter.Convert<string>(row["WaybillNum"]) == Converter.Convert<string>(dic_ps["WAYBILL_NUM"]))
+                            if (Converter.Convert<string>(row["WaybillNum"]) == Converter.Convert<string>(order["WAYBILL_NUM"]))
                             {
                                 row["MultiplePieces"] = 3;
                             }
@@ -1319,14 +1304,13 @@ namespace FenleRa.ViewModels.OM
                     return;
                 }
 
-                DataView dt1 = new DataView(Data);
-                DataTable dt2 = dt1.ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
+                DataTable waybills = new DataView(Data).ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
                 PackagePieces = Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
                 PackageWeight = Decimal.Parse(Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
-                PackageWaybillNum = dt2.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
+                PackageWaybillNum = waybills.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
                 TotalPieces = Data.AsEnumerable().Count();
                 TotalWeight = Decimal.Parse(Data.AsEnumerable().Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
-                TotalWaybillNum = dt2.AsEnumerable().Count();
+                TotalWaybillNum = waybills.AsEnumerable().Count();
 
 
             }
@@ -1372,13 +1356,13 @@ namespace FenleRa.ViewModels.OM
         {
             var query = new
             {
-                waybillNum = Converter.Convert<string>(WaybillNum),
-                des = selectDesByNo(Des),
-                length = Converter.Convert<int?>(Length),
-                width = Converter.Convert<int?>(Width),
-                height = Converter.Convert<int?>(Height),
-                scaleWeight = Converter.Convert<decimal?>(ScaleWeight),
-                memo = Converter.Convert<string>(Memo),
+                waybillNum = WaybillNum,
+                des = SelectDesByNo(Des),
+                length = Length,
+                width = Width,
+                height = Height,
+                scaleWeight = ScaleWeight,
+                memo = Memo,
                 ExpressModelCode = ExpressModelCode
             };
             if (string.IsNullOrWhiteSpace(query.waybillNum))
@@ -1494,11 +1478,11 @@ namespace FenleRa.ViewModels.OM
                 MessageBox.Show(e.Message);
             }
         }
-        public void Snapshot(int? OrderId)
+        public void Snapshot(int? orderId)
         {
             var obj = new
             {
-                id = Converter.Convert<int>(OrderId),
+                id = Converter.Convert<int>(orderId),
                 base64 = PictureBase64
             };
             string json = JsonConvert.SerializeObject(obj);
@@ -1550,14 +1534,14 @@ namespace FenleRa.ViewModels.OM
                 PrintWindow win = new PrintWindow();
                 (win.DataContext as PrintViewModel).PaperSizeVisi = "Visible";
                 (win.DataContext as PrintViewModel).OrderVisi = "Visible";
-                (win.DataContext as PrintViewModel).PrintTempleteVisi = "Visible";
+                (win.DataContext as PrintViewModel).PrintTemplateVisi = "Visible";
                 (win.DataContext as PrintViewModel).Type = "ORDER";
                 bool? dialogResult = win.ShowDialog();
                 if (dialogResult == true)
                 {
                     string paperSize = (win.DataContext as PrintViewModel).PaperSize;
                     string source = (win.DataContext as PrintViewModel).OrderSource;
-                    string labelName = (win.DataContext as PrintViewModel).LableName;
+                    string labelName = (win.DataContext as PrintViewModel).LabelName;
                     postDictionary.Add("waybillNum", waybillNum);
                     postDictionary.Add("size", paperSize);
                     postDictionary.Add("type", "PDF");
@@ -1570,24 +1554,23 @@ namespace FenleRa.ViewModels.OM
                     {
                         //保存到本地
                         string path = Environment.CurrentDirectory;
-                        string Prints = path + "\\DownloadTemplate";
-                        string Testone = Prints + "\\面单-" + WaybillNum + DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf";
+                        string folder = path + "\\DownloadTemplate";
+                        string file = folder + "\\面单-" + WaybillNum + DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf";
 
                         result.Data = result.Data.Replace(' ', '+');
-                        MemoryStream ms2 = new MemoryStream(Convert.FromBase64String(result.Data));
-                        byte[] bytes = ms2.ToArray();     //上面内容是为了文件转码
+                        byte[] bytes = Convert.FromBase64String(result.Data);     //上面内容是为了文件转码
 
                         try
                         {
-                            if (!Directory.Exists(Prints))
+                            if (!Directory.Exists(folder))
                             {
-                                Directory.CreateDirectory(Prints);
+                                Directory.CreateDirectory(folder);
                             }
 
-                            FileStream fs = File.Create(Testone);   //创建文件
+                            FileStream fs = File.Create(file);   //创建文件
                             fs.Close();
 
-                            using (FileStream fileStream = new FileStream(Testone, FileMode.Create, FileAccess.Write))  //将文件写到里面
+                            using (FileStream fileStream = new FileStream(file, FileMode.Create, FileAccess.Write))  //将文件写到里面
                             {
                                 //将字节数组写入文件流
                                 fileStream.Write(bytes, 0, bytes.Length);
@@ -1596,7 +1579,7 @@ namespace FenleRa.ViewModels.OM
                                 fileStream.Close();
                             }
 
-                            System.Diagnostics.Process.Start(Testone);
+                            System.Diagnostics.Process.Start(file);
                         }
                         catch (Exception ex)
                         {
@@ -1616,15 +1599,15 @@ namespace FenleRa.ViewModels.OM
         }
 
         //点击确定保存一次
-        public void Comfirm()
+        public void Confirm()
         {
             SaveOrder();
         }
 
         //根据总单号查Des
-        public string selectDesByNo(string no)
+        public string SelectDesByNo(string no)
         {
-            string Des = null ;
+            string des = null ;
             //如果没传客户单号就返回NULL
             if (string.IsNullOrEmpty(no))
             {
@@ -1636,10 +1619,10 @@ namespace FenleRa.ViewModels.OM
                 DataTable datas = DataRequest.Query(sql);
                 foreach (DataRow row in datas.Rows)
                 {
-                    Des = row["DES"].ToString();
+                    des = row["DES"].ToString();
                 }
                 //将Des返回去
-                return Des;
+                return des;
             }
         }
 
@@ -1647,30 +1630,28 @@ namespace FenleRa.ViewModels.OM
         /// 总单号是否已存在订单
         /// </summary>
         /// <returns></returns>
-        public string VerifyTheOrderData(string WaybillNum)
+        public string VerifyTheOrderData(string waybillNum)
         {
-            string Message = "";
-            Dictionary<string, object> orderResult = new Dictionary<string, object>();
-            string order = "select t.waybill_num,t.create_date from t_order t where t.waybill_num=? or t.transfer_num=?";
-            orderResult = DataRequest.QueryDictionary(order, new object[] { WaybillNum, WaybillNum }, true);
+            string message = "";
+            string sql = "select t.waybill_num,t.create_date from t_order t where t.waybill_num=? or t.transfer_num=?";
+            Dictionary<string, object> orderResult = DataRequest.QueryDictionary(sql, new object[] { waybillNum, waybillNum }, true);
             if (orderResult["WAYBILL_NUM"] != null)
             {
-                Message = WaybillNum + Language.Get("Lang.Ordered") + " " + Language.Get("Lang.OperationTime") + ":" + Converter.Convert<DateTime>(orderResult["CREATE_DATE"]).ToString("yyyy-MM-dd HH:mm");
+                message = waybillNum + Language.Get("Lang.Ordered") + " " + Language.Get("Lang.OperationTime") + ":" + Converter.Convert<DateTime>(orderResult["CREATE_DATE"]).ToString("yyyy-MM-dd HH:mm");
             }
-            return Message;
+            return message;
         }
 
         /// <summary>
         /// 查询是否分拣拦截
         /// </summary>
-        /// <param name="WaybillNum"></param>
+        /// <param name="waybillNum"></param>
         /// <returns></returns>
-        public string Intercept(string WaybillNum)
+        public string Intercept(string waybillNum)
         {
-            string Message = "";
+            string message = "";
 
-            Dictionary<string, object> result = new Dictionary<string, object>();
-            string EX = @" select t.id,
+            string sql = @" select t.id,
                                                  t.source,
                                                  t.reason,
                                                  t.description,
@@ -1696,13 +1677,13 @@ namespace FenleRa.ViewModels.OM
                                              and p.client_id = c.id
                                              and t.status != 0
 		                                          and t.waybill_num = ?";
-            result = DataRequest.QueryDictionary(EX, new object[] { WaybillNum }, true);
+            Dictionary<string, object> result = DataRequest.QueryDictionary(sql, new object[] { waybillNum }, true);
             if (result["WAYBILL_NUM"] != null)
             {
 
-                Message = WaybillNum + Language.Get("Lang.AlredyIntercept") + " " + Language.Get("Lang.OperationTime") + ":" + Converter.Convert<DateTime>(result["CREATE_DATE"]).ToString("yyyy-MM-dd HH:mm");
+                message = waybillNum + Language.Get("Lang.AlredyIntercept") + " " + Language.Get("Lang.OperationTime") + ":" + Converter.Convert<DateTime>(result["CREATE_DATE"]).ToString("yyyy-MM-dd HH:mm");
             }
-            return Message;
+            return message;
         }
         public void ClearData()
         {
@@ -1712,7 +1693,6 @@ namespace FenleRa.ViewModels.OM
             Height = null;
             ScaleWeight = null;
             ScaleWeightText = "";
-            Width = null;
             Memo = null;
             IsEnabled = false;
         }
@@ -1736,7 +1716,7 @@ namespace FenleRa.ViewModels.OM
                 foreach (string id in ids)
                 {
                     Dictionary<string, string> keys = new Dictionary<string, string>();
-                    keys.Add("id", id.ToString());
+                    keys.Add("id", id);
                     list.Add(keys);
                 }
                 string postData = JsonConvert.SerializeObject(list);
@@ -1758,14 +1738,13 @@ namespace FenleRa.ViewModels.OM
                     MessageBox.Show(resultTip.Message);
                 }
             }
-            DataView dt1 = new DataView(Data);
-            DataTable dt2 = dt1.ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
+            DataTable waybills = new DataView(Data).ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
             PackagePieces = Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
             PackageWeight = Decimal.Parse(Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
-            PackageWaybillNum = dt2.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
+            PackageWaybillNum = waybills.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
             TotalPieces = Data.AsEnumerable().Count();
             TotalWeight = Decimal.Parse(Data.AsEnumerable().Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
-            TotalWaybillNum = dt2.AsEnumerable().Count();
+            TotalWaybillNum = waybills.AsEnumerable().Count();
         }
 
         public void SelectMainNumber()
@@ -1778,10 +1757,10 @@ namespace FenleRa.ViewModels.OM
             {
                 MainNumberSelectViewModel viewModel = win.DataContext as MainNumberSelectViewModel;
                 this.Id = viewModel.Id;
-                string type = VerifyTheData(viewModel.Num);
-                if (type != "")
+                string message = VerifyTheData(viewModel.Num);
+                if (message != "")
                 {
-                    MessageBox.Show(type);
+                    MessageBox.Show(message);
                     return;
                 }
                 this.MwbNum = viewModel.Num;
@@ -1793,27 +1772,26 @@ namespace FenleRa.ViewModels.OM
         /// 总单号是否已存在订单
         /// </summary>
         /// <returns></returns>
-        public string VerifyTheData(string MwbNum)
+        public string VerifyTheData(string mwbNum)
         {
-            string Message = "";
+            string message = "";
 
-            Dictionary<string, object> result = new Dictionary<string, object>();
-            string mwb = "select t.status from t_main_waybill t where t.mwb_num=?";
-            result = DataRequest.QueryDictionary(mwb, new object[] { MwbNum }, true);
+            string sql = "select t.status from t_main_waybill t where t.mwb_num=?";
+            Dictionary<string, object> result = DataRequest.QueryDictionary(sql, new object[] { mwbNum }, true);
             if (!string.IsNullOrEmpty(result["STATUS"].ToString()) && result["STATUS"].ToString() == "2")
             {
-                Message = MwbNum + Language.Get("Lang.CompletedOrder");
+                message = mwbNum + Language.Get("Lang.CompletedOrder");
             }
-            return Message;
+            return message;
         }
 
         public void Complete()
         {
-            var fromdata = new
+            var formData = new
             {
-                id = Converter.Convert<int?>(this.Id)
+                id = this.Id
             };
-            if (fromdata.id == null)
+            if (formData.id == null)
             {
                 MessageBox.Show(Language.Get("Lang.Alert.Select", "Lang.MainWayBill"));
                 return;
@@ -1823,7 +1801,7 @@ namespace FenleRa.ViewModels.OM
                 MessageBoxResult res = MessageBox.Show(Language.Get("Lang.Alert.CannotUpdate", "Lang.CompletedOrder"), Language.Get("Lang.Title.Alert"), MessageBoxButton.OKCancel, MessageBoxImage.Question);
                 if (res == MessageBoxResult.OK)
                 {
-                    string data = JsonConvert.SerializeObject(fromdata);
+                    string data = JsonConvert.SerializeObject(formData);
                     string url = "/mainwaybill/finish";
                     Result<int?> result = DataRequest.Post<int?>(url, data, 300000, true);
                     _logger.Debug("完成总单接口：" + url + "参数:" + data);
@@ -1874,24 +1852,24 @@ namespace FenleRa.ViewModels.OM
 
         #region 电子秤称重逻辑
 
-        private void ReceiveData(SizeCountingData dic)
+        private void ReceiveData(SizeCountingData data)
         {
-            _logger.Debug("入库扫描接收:" + JsonConvert.SerializeObject(dic));
-            if (dic != null)
+            _logger.Debug("入库扫描接收:" + JsonConvert.SerializeObject(data));
+            if (data != null)
             {
                 if (this.Message == Speech.Setting.CheckIn.SizeRequired)
                 {
                     return;
                 }
-                this.NO = dic.Barcode;
-                this.RecevieWaybillnumber = dic.Barcode;
-                this.WaybillNum = dic.Barcode;
+                this.NO = data.Barcode;
+                this.ReceiveWaybillNumber = data.Barcode;
+                this.WaybillNum = data.Barcode;
 
-                this.ScaleWeight = dic.Weight;
-                this.Length = Converter.Convert<int?>(dic.Length);
-                this.Width = Converter.Convert<int?>(dic.Width);
-                this.Height = Converter.Convert<int?>(dic.Height);
-                this.PictureBase64 = dic.Image;
+                this.ScaleWeight = data.Weight;
+                this.Length = Converter.Convert<int?>(data.Length);
+                this.Width = Converter.Convert<int?>(data.Width);
+                this.Height = Converter.Convert<int?>(data.Height);
+                this.PictureBase64 = data.Image;
                 if (SettingValue.IsElectronicBalanceWeight)
                 {
                     Speech.SpeakAsync(Language.Get("Weight") + ScaleWeight + Language.Get("KG"));
@@ -1935,20 +1913,20 @@ namespace FenleRa.ViewModels.OM
                 List<object> list = new List<object>();
                 foreach (DataRow row in this.Data.Rows)
                 {
-                    string type = VerifyTheDataWaybillNum(row["WaybillNum"].ToString());
-                    if (type != "")
+                    string message = VerifyTheDataWaybillNum(row["WaybillNum"].ToString());
+                    if (message != "")
                     {
                         IsSuccess = false;
-                        Message = type;
+                        Message = message;
                         Speech.SpeakAsync(Message);
                         this.WaybillNum = "";
                         return;
                     }
                     var obj = new
                     {
-                        waybillId = Converter.Convert<int?>(this.Id),
-                        packageNum = Converter.Convert<string>(row["PackageNum"].ToString()),
-                        waybillNum = Converter.Convert<string>(row["WaybillNum"].ToString())
+                        waybillId = this.Id,
+                        packageNum = row["PackageNum"].ToString(),
+                        waybillNum = row["WaybillNum"].ToString()
                     };
 
 
@@ -2007,7 +1985,7 @@ namespace FenleRa.ViewModels.OM
 
         public void Import()
         {
-            string ImportMessage = "";
+            string importMessage = "";
             if (IsChecked)
             {
                 if (string.IsNullOrEmpty(PackageNum))
@@ -2045,7 +2023,6 @@ namespace FenleRa.ViewModels.OM
                         for (int i = 0; i < dataTable.Rows.Count; i++)
                         {
                             string no = string.Empty;
-                            Dictionary<string, object> pre_waybillnum = new Dictionary<string, object>();
                             if (!string.IsNullOrWhiteSpace(dataTable.Rows[i]["waybillNum"].ToString()))
                             {
                                 no = dataTable.Rows[i]["waybillNum"].ToString().Trim();
@@ -2057,8 +2034,8 @@ namespace FenleRa.ViewModels.OM
                                                    t.pieces
                                               from t_order t
                                              where t.waybill_num = ? or t.transfer_num = ?";
-                            pre_waybillnum = DataRequest.QueryDictionary(sql, new object[] { no, no }, true);
-                            if (pre_waybillnum["PIECES"] != null)
+                            Dictionary<string, object> order = DataRequest.QueryDictionary(sql, new object[] { no, no }, true);
+                            if (order["PIECES"] != null)
                             {
                                 //导入数据
 
@@ -2080,11 +2057,11 @@ namespace FenleRa.ViewModels.OM
                                         newRow["Idx"] = Data.Rows.Count + 1;
                                         newRow["ID"] = result.Data;
                                         newRow["OperatingTime"] = DateTime.Now;
-                                        newRow["WaybillNum"] = Converter.Convert<string>(pre_waybillnum["WAYBILL_NUM"]);
-                                        newRow["TransferNum"] = Converter.Convert<string>(pre_waybillnum["TRANSFER_NUM"]);
+                                        newRow["WaybillNum"] = Converter.Convert<string>(order["WAYBILL_NUM"]);
+                                        newRow["TransferNum"] = Converter.Convert<string>(order["TRANSFER_NUM"]);
                                         newRow["PackageNum"] = PackageNum;
-                                        newRow["Pieces"] = Converter.Convert<int>(pre_waybillnum["PIECES"]);
-                                        if (Converter.Convert<int>(pre_waybillnum["PIECES"]) == 1)
+                                        newRow["Pieces"] = Converter.Convert<int>(order["PIECES"]);
+                                        if (Converter.Convert<int>(order["PIECES"]) == 1)
                                         {
                                             newRow["MultiplePieces"] = 1;
                                         }
@@ -2092,23 +2069,23 @@ namespace FenleRa.ViewModels.OM
                                         {
                                             newRow["MultiplePieces"] = 2;
                                         }
-                                        newRow["Weight"] = Converter.Convert<decimal>(pre_waybillnum["SCALE_WEIGHT"]);
+                                        newRow["Weight"] = Converter.Convert<decimal>(order["SCALE_WEIGHT"]);
                                         Application.Current.Dispatcher.Invoke(new Action(() => Data.Rows.Add(newRow)));
                                     }
                                     if (result.Data == 1)
                                     {
-                                        ImportMessage += no + Language.Get("Lang.Speech.CheckOut.MoneyRequired") + "\r\n";
+                                        importMessage += no + Language.Get("Lang.Speech.CheckOut.MoneyRequired") + "\r\n";
                                         continue;
 
                                     }
                                     if (result.Data == 2)
                                     {
-                                        ImportMessage += no + Language.Get("Lang.Speech.CheckOut.PassRequired") + "\r\n";
+                                        importMessage += no + Language.Get("Lang.Speech.CheckOut.PassRequired") + "\r\n";
                                         continue;
                                     }
                                     if (result.Data == 4 || result.Data == 3)
                                     {
-                                        ImportMessage += no + Language.Get("Lang.Bagged") + "\r\n";
+                                        importMessage += no + Language.Get("Lang.Bagged") + "\r\n";
                                         continue;
                                     }
                                     if (result.Data == 5)
@@ -2118,11 +2095,11 @@ namespace FenleRa.ViewModels.OM
                                         newRow["Idx"] = Data.Rows.Count + 1;
                                         newRow["ID"] = result.Data;
                                         newRow["OperatingTime"] = DateTime.Now;
-                                        newRow["WaybillNum"] = Converter.Convert<string>(pre_waybillnum["WAYBILL_NUM"]);
-                                        newRow["TransferNum"] = Converter.Convert<string>(pre_waybillnum["TRANSFER_NUM"]);
+                                        newRow["WaybillNum"] = Converter.Convert<string>(order["WAYBILL_NUM"]);
+                                        newRow["TransferNum"] = Converter.Convert<string>(order["TRANSFER_NUM"]);
                                         newRow["PackageNum"] = PackageNum;
-                                        newRow["Pieces"] = Converter.Convert<int>(pre_waybillnum["PIECES"]);
-                                        if (Converter.Convert<int>(pre_waybillnum["PIECES"]) == 1)
+                                        newRow["Pieces"] = Converter.Convert<int>(order["PIECES"]);
+                                        if (Converter.Convert<int>(order["PIECES"]) == 1)
                                         {
                                             newRow["MultiplePieces"] = 1;
                                         }
@@ -2130,13 +2107,13 @@ namespace FenleRa.ViewModels.OM
                                         {
                                             newRow["MultiplePieces"] = 2;
                                         }
-                                        newRow["Weight"] = Converter.Convert<decimal>(pre_waybillnum["SCALE_WEIGHT"]);
+                                        newRow["Weight"] = Converter.Convert<decimal>(order["SCALE_WEIGHT"]);
                                         Application.Current.Dispatcher.Invoke(new Action(() =>
                                         {
                                             Data.Rows.Add(newRow);
                                             foreach (DataRow row in Data.Rows)
                                             {
-                                                if (Converter.Convert<string>(row["WaybillNum"]) == Converter.Convert<string>(pre_waybillnum["WAYBILL_NUM"]))
+                                                if (Converter.Convert<string>(row["WaybillNum"]) == Converter.Convert<string>(order["WAYBILL_NUM"]))
                                                 {
                                                     row["MultiplePieces"] = 3;
                                                 }
@@ -2144,7 +2121,7 @@ namespace FenleRa.ViewModels.OM
                                         }));
 
                                         Message = Speech.Setting.CheckOut.InputSuccess;
-                                        ImportMessage += no + Message;
+                                        importMessage += no + Message;
                                         continue;
                                     }
                                     if (result.Data == 6)
@@ -2154,7 +2131,7 @@ namespace FenleRa.ViewModels.OM
                                             IsSuccess = false;
                                             Message = Speech.Setting.CheckOut.ServiceReject;
                                         }
-                                        ImportMessage += no + Message;
+                                        importMessage += no + Message;
                                         continue;
                                     }
                                     if (result.Data == 7)
@@ -2165,24 +2142,24 @@ namespace FenleRa.ViewModels.OM
                                             Message = Language.Get("Lang.CannotBeAdded");
                                             Speech.SpeakAsync(Message);
                                         }
-                                        ImportMessage += no + Message;
+                                        importMessage += no + Message;
                                         continue;
                                     }
                                     //-----------------------------------------------------------END-----------------------------------------------------
                                 }
                                 else
                                 {
-                                    ImportMessage += no + result.Message + "\r\n";
+                                    importMessage += no + result.Message + "\r\n";
                                     continue;
                                 }
                             }
                             else
                             {
-                                ImportMessage += no + Language.Get("Lang.Alert.NotExist", "Lang.Order") + "\r\n";
+                                importMessage += no + Language.Get("Lang.Alert.NotExist", "Lang.Order") + "\r\n";
                                 continue;
                             }
                         }
-                        e.Result = ImportMessage;
+                        e.Result = importMessage;
                     }
                     catch (Exception ex)
                     {
@@ -2198,14 +2175,13 @@ namespace FenleRa.ViewModels.OM
                         MessageBox.Show(e.Result as string);
                     }
                     Data = Data.DefaultView.ToTable();
-                    DataView dt1 = new DataView(Data);
-                    DataTable dt2 = dt1.ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
+                    DataTable waybills = new DataView(Data).ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
                     PackagePieces = Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
                     PackageWeight = Decimal.Parse(Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
-                    PackageWaybillNum = dt2.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
+                    PackageWaybillNum = waybills.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
                     TotalPieces = Data.AsEnumerable().Count();
                     TotalWeight = Decimal.Parse(Data.AsEnumerable().Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
-                    TotalWaybillNum = dt2.AsEnumerable().Count();
+                    TotalWaybillNum = waybills.AsEnumerable().Count();
 
 
                 };

@@ -13,11 +13,11 @@ namespace FenleRa.ViewModels.WIN
     {
         private string _paperSizeVisi = "Collapsed";
         private string _orderVisi = "Collapsed";
-        private string _printTempleteVisi = "Collapsed";
+        private string _printTemplateVisi = "Collapsed";
         private string _type;
         private string _paperSize = "100x100";
         private string _orderSource = "SYSTEM";
-        private string _lableName;
+        private string _labelName;
 
         public DelegateCommand<Window> OKCommand { get; private set; }
 
@@ -25,7 +25,7 @@ namespace FenleRa.ViewModels.WIN
 
         public string OrderVisi { get => _orderVisi; set { _orderVisi = value; this.RaisePropertyChanged("OrderVisi"); } }
 
-        public string PrintTempleteVisi { get => _printTempleteVisi; set { _printTempleteVisi = value; this.RaisePropertyChanged("PrintTempleteVisi"); } }
+        public string PrintTemplateVisi { get => _printTemplateVisi; set { _printTemplateVisi = value; this.RaisePropertyChanged("PrintTemplateVisi"); } }
 
         /// <summary>
         /// 面单类型，如 ORDER
@@ -42,7 +42,7 @@ namespace FenleRa.ViewModels.WIN
         /// <summary>
         /// 面单模板名称
         /// </summary>
-        public string LableName { get => _lableName; set { _lableName = value; this.RaisePropertyChanged("LableName"); } }
+        public string LabelName { get => _labelName; set { _labelName = value; this.RaisePropertyChanged("LabelName"); } }
 
         public PrintViewModel()
         {
