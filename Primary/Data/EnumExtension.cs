@@ -9,7 +9,6 @@ using System.Windows.Markup;
 
 
 
-using static Primary.Data.EnumExtension;
 
 
 

@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Runtime.Serialization.Json;
 using System.Windows;
-using system = System;
 
 namespace Primary.ViewModels
 {
@@ -71,7 +70,7 @@ namespace Primary.ViewModels
         private void Query()
         {
             //客户端
-            if (Core.Proxy.Language.Get("server.url") == "http://203.0.113.10:8011")
+            if (Language.Get("server.url") == "http://203.0.113.10:8011")
             {
                 // The customer layout, with its full, read-only and restricted tabs, is used only
                 // when server.url equals this fixed string exactly. Any other value, including a
@@ -93,12 +92,12 @@ namespace Primary.ViewModels
         {
             Perm perm = new Perm();
             perm.ChildrenData = new ObservableCollection<children>();
-            perm.TabName = Core.Proxy.Language.Get("Lang.Permission.Manager");
+            perm.TabName = Language.Get("Lang.Permission.Manager");
 
             children child = new children();
-            child.Name = Core.Proxy.Language.Get("Lang.Permission.Operating");
+            child.Name = Language.Get("Lang.Permission.Operating");
             child.PermissionListData = new ObservableCollection<PermissionList>();
-            var a = new string[] { Core.Proxy.Language.Get("Lang.Permission.Syncretism").ToString(), Core.Proxy.Language.Get("Lang.Permission.Subcontract").ToString() };
+            var a = new string[] { Language.Get("Lang.Permission.Syncretism").ToString(), Language.Get("Lang.Permission.Subcontract").ToString() };
             // Alias strings must match the values stored in T_ROLE.PERMISSION exactly, including
             // case and without spaces. Renaming one unticks it for every existing role and drops
             // it from each role on its next save.
@@ -113,9 +112,9 @@ namespace Primary.ViewModels
             perm.ChildrenData.Add(child);
 
             children child2 = new children();
-            child2.Name = Core.Proxy.Language.Get("Lang.Permission.ClientService");
+            child2.Name = Language.Get("Lang.Permission.ClientService");
             child2.PermissionListData = new ObservableCollection<PermissionList>();
-            var b = new string[] { Core.Proxy.Language.Get("Lang.Permission.PickingList").ToString(), Core.Proxy.Language.Get("Lang.Permission.OutOrder").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_SkuUnlock").ToString(), Core.Proxy.Language.Get("Lang.Permission.SignInOrder").ToString() };
+            var b = new string[] { Language.Get("Lang.Permission.PickingList").ToString(), Language.Get("Lang.Permission.OutOrder").ToString(), Language.Get("Lang.Permission.W_SkuUnlock").ToString(), Language.Get("Lang.Permission.SignInOrder").ToString() };
             var aliasb = new string[] { "W_PickingList", "W_OutOrder", "W_SkuUnlock", "W_SignInOrder" };
             for (int i = 0; i < b.Length; i++)
             {
@@ -127,9 +126,9 @@ namespace Primary.ViewModels
             perm.ChildrenData.Add(child2);
 
             children child3 = new children();
-            child3.Name = Core.Proxy.Language.Get("Lang.Permission.ClientManager");
+            child3.Name = Language.Get("Lang.Permission.ClientManager");
             child3.PermissionListData = new ObservableCollection<PermissionList>();
-            var c = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_ClientManage").ToString() };
+            var c = new string[] { Language.Get("Lang.Permission.W_ClientManage").ToString() };
             var aliasc = new string[] { "W_ClientManage" };
             for (int i = 0; i < c.Length; i++)
             {
@@ -141,9 +140,9 @@ namespace Primary.ViewModels
             perm.ChildrenData.Add(child3);
 
             children child9 = new children();
-            child9.Name = Core.Proxy.Language.Get("Lang.Permission.SystemManager");
+            child9.Name = Language.Get("Lang.Permission.SystemManager");
             child9.PermissionListData = new ObservableCollection<PermissionList>();
-            var i9 = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_Organization").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_User").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_Role").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_SystemTool").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_SystemSetting").ToString() };
+            var i9 = new string[] { Language.Get("Lang.Permission.W_Organization").ToString(), Language.Get("Lang.Permission.W_User").ToString(), Language.Get("Lang.Permission.W_Role").ToString(), Language.Get("Lang.Permission.W_SystemTool").ToString(), Language.Get("Lang.Permission.W_SystemSetting").ToString() };
             var aliasi9 = new string[] { "W_Organization", "W_User", "W_Role", "W_SystemTool", "W_SystemSetting" };
             for (int i = 0; i < i9.Length; i++)
             {
@@ -155,9 +154,9 @@ namespace Primary.ViewModels
             perm.ChildrenData.Add(child9);
 
             children child10 = new children();
-            child10.Name = Core.Proxy.Language.Get("Lang.Permission.ReportManager");
+            child10.Name = Language.Get("Lang.Permission.ReportManager");
             child10.PermissionListData = new ObservableCollection<PermissionList>();
-            var c10 = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_ReportContent").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ReportSettings").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ReportDictionarySetting").ToString() };
+            var c10 = new string[] { Language.Get("Lang.Permission.W_ReportContent").ToString(), Language.Get("Lang.Permission.W_ReportSettings").ToString(), Language.Get("Lang.Permission.W_ReportDictionarySetting").ToString() };
             var aliasc10 = new string[] { "W_ReportContent", "W_ReportSettings", "W_ReportDictionarySetting" };
             for (int i = 0; i < c10.Length; i++)
             {
@@ -220,15 +219,15 @@ namespace Primary.ViewModels
             // 列表显示{
             Perm perm = new Perm();
             perm.ChildrenData = new ObservableCollection<children>();
-            perm.TabName = Core.Proxy.Language.Get("Lang.Permission.Manager");
+            perm.TabName = Language.Get("Lang.Permission.Manager");
 
             {
                 children child = new children();
-                child.Name = Core.Proxy.Language.Get("Lang.Permission.Operating");
+                child.Name = Language.Get("Lang.Permission.Operating");
                 child.PermissionListData = new ObservableCollection<PermissionList>();
                 // The fifth name pairs with W_CheckPrice only by position. The pairing is
                 // positional even where the language key does not follow the alias pattern.
-                var a = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_PreInbound").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_Inbound").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_Outbound").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ScanConfig").ToString(), Core.Proxy.Language.Get("Lang.CheckPrice") };
+                var a = new string[] { Language.Get("Lang.Permission.W_PreInbound").ToString(), Language.Get("Lang.Permission.W_Inbound").ToString(), Language.Get("Lang.Permission.W_Outbound").ToString(), Language.Get("Lang.Permission.W_ScanConfig").ToString(), Language.Get("Lang.CheckPrice") };
                 var aliasa = new string[] { "W_PreInbound", "W_Inbound", "W_Outbound", "W_ScanConfig", "W_CheckPrice" };
                 for (int i = 0; i < a.Length; i++)
                 {
@@ -241,9 +240,9 @@ namespace Primary.ViewModels
                 perm.ChildrenData.Add(child);
 
                 children child2 = new children();
-                child2.Name = Core.Proxy.Language.Get("Lang.Permission.Configuration");
+                child2.Name = Language.Get("Lang.Permission.Configuration");
                 child2.PermissionListData = new ObservableCollection<PermissionList>();
-                var b = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_ExpressModel").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_Des").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_Price").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ServiceProvider").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ServiceType").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_WaybillNum").ToString() };
+                var b = new string[] { Language.Get("Lang.Permission.W_ExpressModel").ToString(), Language.Get("Lang.Permission.W_Des").ToString(), Language.Get("Lang.Permission.W_Price").ToString(), Language.Get("Lang.Permission.W_ServiceProvider").ToString(), Language.Get("Lang.Permission.W_ServiceType").ToString(), Language.Get("Lang.Permission.W_WaybillNum").ToString() };
                 var aliasb = new string[] { "W_ExpressModel", "W_Des", "W_Price", "W_ServiceProvider", "W_ServiceType", "W_WaybillNum" };
                 for (int i = 0; i < b.Length; i++)
                 {
@@ -255,9 +254,9 @@ namespace Primary.ViewModels
                 perm.ChildrenData.Add(child2);
 
                 children child3 = new children();
-                child3.Name = Core.Proxy.Language.Get("Lang.Permission.ClientService");
+                child3.Name = Language.Get("Lang.Permission.ClientService");
                 child3.PermissionListData = new ObservableCollection<PermissionList>();
-                var c = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_Order").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_OrderPre").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_OrderTracking").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_TrackingConfig").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_TrackingMap").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_OrderIntercept") };
+                var c = new string[] { Language.Get("Lang.Permission.W_Order").ToString(), Language.Get("Lang.Permission.W_OrderPre").ToString(), Language.Get("Lang.Permission.W_OrderTracking").ToString(), Language.Get("Lang.Permission.W_TrackingConfig").ToString(), Language.Get("Lang.Permission.W_TrackingMap").ToString(), Language.Get("Lang.Permission.W_OrderIntercept") };
                 var aliasc = new string[] { "W_Order", "W_OrderPre", "W_OrderTracking", "W_TrackingConfig", "W_TrackingMap", "W_OrderIntercept" };
                 for (int i = 0; i < c.Length; i++)
                 {
@@ -269,9 +268,9 @@ namespace Primary.ViewModels
                 perm.ChildrenData.Add(child3);
 
                 children child4 = new children();
-                child4.Name = Core.Proxy.Language.Get("Lang.Permission.ClientManager");
+                child4.Name = Language.Get("Lang.Permission.ClientManager");
                 child4.PermissionListData = new ObservableCollection<PermissionList>();
-                var d = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_ClientAuditing").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ClientManage").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ClientBalance").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ClientDiscount").ToString() };
+                var d = new string[] { Language.Get("Lang.Permission.W_ClientAuditing").ToString(), Language.Get("Lang.Permission.W_ClientManage").ToString(), Language.Get("Lang.Permission.W_ClientBalance").ToString(), Language.Get("Lang.Permission.W_ClientDiscount").ToString() };
                 var aliasd = new string[] { "W_ClientAuditing", "W_ClientManage", "W_ClientBalance", "W_ClientDiscount" };
                 for (int i = 0; i < d.Length; i++)
                 {
@@ -283,9 +282,9 @@ namespace Primary.ViewModels
                 perm.ChildrenData.Add(child4);
 
                 children child5 = new children();
-                child5.Name = Core.Proxy.Language.Get("Lang.Permission.FinanceManager");
+                child5.Name = Language.Get("Lang.Permission.FinanceManager");
                 child5.PermissionListData = new ObservableCollection<PermissionList>();
-                var e = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_CheckPrices").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ClientBill").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_BillManage").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_Compensation").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ServiceProviderBill").ToString() };
+                var e = new string[] { Language.Get("Lang.Permission.W_CheckPrices").ToString(), Language.Get("Lang.Permission.W_ClientBill").ToString(), Language.Get("Lang.Permission.W_BillManage").ToString(), Language.Get("Lang.Permission.W_Compensation").ToString(), Language.Get("Lang.Permission.W_ServiceProviderBill").ToString() };
                 var aliase = new string[] { "W_CheckPrices", "W_ClientBill", "W_BillManage", "W_Compensation", "W_ServiceProviderBill" };
                 for (int i = 0; i < e.Length; i++)
                 {
@@ -297,9 +296,9 @@ namespace Primary.ViewModels
                 perm.ChildrenData.Add(child5);
 
                 children child6 = new children();
-                child6.Name = Core.Proxy.Language.Get("Lang.Permission.SystemManager");
+                child6.Name = Language.Get("Lang.Permission.SystemManager");
                 child6.PermissionListData = new ObservableCollection<PermissionList>();
-                var f = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_Organization").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_User").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_Role").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_TrackingStatusConfig").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ExchangeRate").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_Deduction").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_LabelConfig").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_SystemTool").ToString() };
+                var f = new string[] { Language.Get("Lang.Permission.W_Organization").ToString(), Language.Get("Lang.Permission.W_User").ToString(), Language.Get("Lang.Permission.W_Role").ToString(), Language.Get("Lang.Permission.W_TrackingStatusConfig").ToString(), Language.Get("Lang.Permission.W_ExchangeRate").ToString(), Language.Get("Lang.Permission.W_Deduction").ToString(), Language.Get("Lang.Permission.W_LabelConfig").ToString(), Language.Get("Lang.Permission.W_SystemTool").ToString() };
                 var aliasf = new string[] { "W_Organization", "W_User", "W_Role", "W_TrackingStatusConfig", "W_ExchangeRate", "W_Deduction", "W_LabelConfig", "W_SystemTool" };
                 for (int i = 0; i < f.Length; i++)
                 {
@@ -312,9 +311,9 @@ namespace Primary.ViewModels
 
 
                 children child7 = new children();
-                child7.Name = Core.Proxy.Language.Get("Lang.Permission.ReportManager");
+                child7.Name = Language.Get("Lang.Permission.ReportManager");
                 child7.PermissionListData = new ObservableCollection<PermissionList>();
-                var g = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_ReportContent").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ReportSettings").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ReportDictionarySetting").ToString() };
+                var g = new string[] { Language.Get("Lang.Permission.W_ReportContent").ToString(), Language.Get("Lang.Permission.W_ReportSettings").ToString(), Language.Get("Lang.Permission.W_ReportDictionarySetting").ToString() };
                 var aliasg = new string[] { "W_ReportContent", "W_ReportSettings", "W_ReportDictionarySetting" };
                 for (int i = 0; i < g.Length; i++)
                 {
@@ -328,11 +327,11 @@ namespace Primary.ViewModels
                 //特殊权限
 
                 children child10 = new children();
-                child10.Name = Core.Proxy.Language.Get("Lang.Permission.SpecialPermission");
+                child10.Name = Language.Get("Lang.Permission.SpecialPermission");
                 child10.PermissionListData = new ObservableCollection<PermissionList>();
                 // These sit in the full tab, so they are saved in the same alias list as every
                 // other item.
-                var c10 = new string[] { Core.Proxy.Language.Get("Lang.Permission.W_OrderDelete"), Core.Proxy.Language.Get("Lang.Permission.W_OrderCheckOutDetail").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_ClientDataSpecial").ToString(), Core.Proxy.Language.Get("Lang.Permission.W_Billing"), Core.Proxy.Language.Get("Lang.Permission.W_BillDeferredAndCollected"), Core.Proxy.Language.Get("Lang.Permission.W_OperationRecordDelete") };
+                var c10 = new string[] { Language.Get("Lang.Permission.W_OrderDelete"), Language.Get("Lang.Permission.W_OrderCheckOutDetail").ToString(), Language.Get("Lang.Permission.W_ClientDataSpecial").ToString(), Language.Get("Lang.Permission.W_Billing"), Language.Get("Lang.Permission.W_BillDeferredAndCollected"), Language.Get("Lang.Permission.W_OperationRecordDelete") };
                 var aliasc10 = new string[] { "W_OrderDelete", "W_OrderCheckOutDetail", "W_ClientDataSpecial", "W_Billing", "W_BillDeferredAndCollected", "W_OperationRecordDelete" };
                 for (int i = 0; i < c10.Length; i++)
                 {
@@ -346,15 +345,15 @@ namespace Primary.ViewModels
             }
 
             // 只读权限{
-            Perm Readonly = new Perm();
-            Readonly.ChildrenData = new ObservableCollection<children>();
-            Readonly.TabName = Core.Proxy.Language.Get("Lang.Permission.ReadOnly");
+            Perm readOnly = new Perm();
+            readOnly.ChildrenData = new ObservableCollection<children>();
+            readOnly.TabName = Language.Get("Lang.Permission.ReadOnly");
 
             {
                 children child = new children();
-                child.Name = Core.Proxy.Language.Get("Lang.Permission.Operating");
+                child.Name = Language.Get("Lang.Permission.Operating");
                 child.PermissionListData = new ObservableCollection<PermissionList>();
-                var a = new string[] { Core.Proxy.Language.Get("Lang.Permission.R_MainWaybill") };
+                var a = new string[] { Language.Get("Lang.Permission.R_MainWaybill") };
                 var aliasa = new string[] { "R_MainWaybill" };
                 for (int i = 0; i < a.Length; i++)
                 {
@@ -364,12 +363,12 @@ namespace Primary.ViewModels
                     child.PermissionListData.Add(permissionList);
                 }
 
-                Readonly.ChildrenData.Add(child);
+                readOnly.ChildrenData.Add(child);
 
                 children child2 = new children();
-                child2.Name = Core.Proxy.Language.Get("Lang.Permission.Configuration");
+                child2.Name = Language.Get("Lang.Permission.Configuration");
                 child2.PermissionListData = new ObservableCollection<PermissionList>();
-                var b = new string[] { Core.Proxy.Language.Get("Lang.Permission.R_ExpressModel"), Core.Proxy.Language.Get("Lang.Permission.R_Des"), Core.Proxy.Language.Get("Lang.Permission.R_Price"), Core.Proxy.Language.Get("Lang.Permission.R_ServiceProvider"), Core.Proxy.Language.Get("Lang.Permission.R_ServiceType"), Core.Proxy.Language.Get("Lang.Permission.R_WaybillNum") };
+                var b = new string[] { Language.Get("Lang.Permission.R_ExpressModel"), Language.Get("Lang.Permission.R_Des"), Language.Get("Lang.Permission.R_Price"), Language.Get("Lang.Permission.R_ServiceProvider"), Language.Get("Lang.Permission.R_ServiceType"), Language.Get("Lang.Permission.R_WaybillNum") };
                 var aliasb = new string[] { "R_ExpressModel", "R_Des", "R_Price", "R_ServiceProvider", "R_ServiceType", "R_WaybillNum" };
                 for (int i = 0; i < b.Length; i++)
                 {
@@ -378,12 +377,12 @@ namespace Primary.ViewModels
                     permissionList.Alias = aliasb[i].ToString();
                     child2.PermissionListData.Add(permissionList);
                 }
-                Readonly.ChildrenData.Add(child2);
+                readOnly.ChildrenData.Add(child2);
 
                 children child3 = new children();
-                child3.Name = Core.Proxy.Language.Get("Lang.Permission.ClientService");
+                child3.Name = Language.Get("Lang.Permission.ClientService");
                 child3.PermissionListData = new ObservableCollection<PermissionList>();
-                var c = new string[] { Core.Proxy.Language.Get("Lang.Permission.R_Order"), Core.Proxy.Language.Get("Lang.Permission.R_OrderPre"), Core.Proxy.Language.Get("Lang.Permission.R_OrderTracking"), Core.Proxy.Language.Get("Lang.Permission.R_TrackingConfig"), Core.Proxy.Language.Get("Lang.Permission.R_TrackingMap"), Core.Proxy.Language.Get("Lang.Permission.R_OrderIntercept") };
+                var c = new string[] { Language.Get("Lang.Permission.R_Order"), Language.Get("Lang.Permission.R_OrderPre"), Language.Get("Lang.Permission.R_OrderTracking"), Language.Get("Lang.Permission.R_TrackingConfig"), Language.Get("Lang.Permission.R_TrackingMap"), Language.Get("Lang.Permission.R_OrderIntercept") };
                 var aliasc = new string[] { "R_Order", "R_OrderPre", "R_OrderTracking", "R_TrackingConfig", "R_TrackingMap", "R_OrderIntercept" };
                 for (int i = 0; i < c.Length; i++)
                 {
@@ -393,12 +392,12 @@ namespace Primary.ViewModels
                     child3.PermissionListData.Add(permissionList);
                 }
 
-                Readonly.ChildrenData.Add(child3);
+                readOnly.ChildrenData.Add(child3);
 
                 children child4 = new children();
-                child4.Name = Core.Proxy.Language.Get("Lang.Permission.ClientManager");
+                child4.Name = Language.Get("Lang.Permission.ClientManager");
                 child4.PermissionListData = new ObservableCollection<PermissionList>();
-                var d = new string[] { Core.Proxy.Language.Get("Lang.Permission.R_ClientAuditing"), Core.Proxy.Language.Get("Lang.Permission.R_Client") };
+                var d = new string[] { Language.Get("Lang.Permission.R_ClientAuditing"), Language.Get("Lang.Permission.R_Client") };
                 var aliasd = new string[] { "R_ClientAuditing", "R_Client" };
                 for (int i = 0; i < d.Length; i++)
                 {
@@ -408,12 +407,12 @@ namespace Primary.ViewModels
                     child4.PermissionListData.Add(permissionList);
                 }
 
-                Readonly.ChildrenData.Add(child4);
+                readOnly.ChildrenData.Add(child4);
 
                 children child5 = new children();
-                child5.Name = Core.Proxy.Language.Get("Lang.Permission.FinanceManager");
+                child5.Name = Language.Get("Lang.Permission.FinanceManager");
                 child5.PermissionListData = new ObservableCollection<PermissionList>();
-                var e = new string[] { Core.Proxy.Language.Get("Lang.Permission.R_ClientBill"), Core.Proxy.Language.Get("Lang.Permission.R_Compensation"), Core.Proxy.Language.Get("Lang.Permission.R_ServiceProviderBill") };
+                var e = new string[] { Language.Get("Lang.Permission.R_ClientBill"), Language.Get("Lang.Permission.R_Compensation"), Language.Get("Lang.Permission.R_ServiceProviderBill") };
                 var aliase = new string[] { "R_ClientBill", "R_Compensation", "R_ServiceProviderBill" };
                 for (int i = 0; i < e.Length; i++)
                 {
@@ -422,12 +421,12 @@ namespace Primary.ViewModels
                     permissionList.Alias = aliase[i].ToString();
                     child5.PermissionListData.Add(permissionList);
                 }
-                Readonly.ChildrenData.Add(child5);
+                readOnly.ChildrenData.Add(child5);
 
                 children child6 = new children();
-                child6.Name = Core.Proxy.Language.Get("Lang.Permission.SystemManager");
+                child6.Name = Language.Get("Lang.Permission.SystemManager");
                 child6.PermissionListData = new ObservableCollection<PermissionList>();
-                var f = new string[] { Core.Proxy.Language.Get("Lang.Permission.R_AutoTrackingConfig"), Core.Proxy.Language.Get("Lang.Permission.R_TrackingStatusConfig"), Core.Proxy.Language.Get("Lang.Permission.R_ExchangeRate"), Core.Proxy.Language.Get("Lang.Permission.R_Deduction").ToString(), Core.Proxy.Language.Get("Lang.Permission.R_LabelConfig"), Core.Proxy.Language.Get("Lang.Permission.R_User") };
+                var f = new string[] { Language.Get("Lang.Permission.R_AutoTrackingConfig"), Language.Get("Lang.Permission.R_TrackingStatusConfig"), Language.Get("Lang.Permission.R_ExchangeRate"), Language.Get("Lang.Permission.R_Deduction").ToString(), Language.Get("Lang.Permission.R_LabelConfig"), Language.Get("Lang.Permission.R_User") };
                 var aliasf = new string[] { "R_AutoTrackingConfig", "R_TrackingStatusConfig", "R_ExchangeRate", "R_Deduction", "R_LabelConfig", "R_User" };
                 for (int i = 0; i < f.Length; i++)
                 {
@@ -437,20 +436,20 @@ namespace Primary.ViewModels
                     child6.PermissionListData.Add(permissionList);
                 }
 
-                Readonly.ChildrenData.Add(child6);
-                Data.Add(Readonly);
+                readOnly.ChildrenData.Add(child6);
+                Data.Add(readOnly);
             }
 
             //受限权限{
-            Perm ShouXian = new Perm();
-            ShouXian.ChildrenData = new ObservableCollection<children>();
-            ShouXian.TabName = Core.Proxy.Language.Get("Lang.Permission.Restrictive");
+            Perm restricted = new Perm();
+            restricted.ChildrenData = new ObservableCollection<children>();
+            restricted.TabName = Language.Get("Lang.Permission.Restrictive");
 
             {
                 children child = new children();
 
                 child.PermissionListData = new ObservableCollection<PermissionList>();
-                var a = new string[] { Core.Proxy.Language.Get("Lang.Permission.Q_Order"), Core.Proxy.Language.Get("Lang.Permission.Q_Client"), Core.Proxy.Language.Get("Lang.Permission.Q_Bill"), Core.Proxy.Language.Get("Lang.Permission.Q_User") };
+                var a = new string[] { Language.Get("Lang.Permission.Q_Order"), Language.Get("Lang.Permission.Q_Client"), Language.Get("Lang.Permission.Q_Bill"), Language.Get("Lang.Permission.Q_User") };
                 var aliasa = new string[] { "Q_Order", "Q_Client", "Q_Bill", "Q_User" };
                 for (int i = 0; i < a.Length; i++)
                 {
@@ -460,8 +459,8 @@ namespace Primary.ViewModels
                     child.PermissionListData.Add(permissionList);
                 }
 
-                ShouXian.ChildrenData.Add(child);
-                Data.Add(ShouXian);
+                restricted.ChildrenData.Add(child);
+                Data.Add(restricted);
             }
 
             // This is the same preload as in AllPermission. If the split or matching rule changes,
@@ -538,13 +537,13 @@ namespace Primary.ViewModels
                 var result = DataRequest.Post<int?>("/role/update", jsonstr);
                 if (result.Status == "success")
                 {
-                    Utils.Toast.Show(Core.Proxy.Language.Get("Lang.UpdateSuccess"));
+                    Toast.Show(Language.Get("Lang.UpdateSuccess"));
                     win.DialogResult = true;
                     return;
                 }
                 else
                 {
-                    MessageBox.Show(Core.Proxy.Language.Get("Lang.UpdateFailed"));
+                    MessageBox.Show(Language.Get("Lang.UpdateFailed"));
                 }
             }
             catch (Exception ex)

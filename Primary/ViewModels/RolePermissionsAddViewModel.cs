@@ -51,7 +51,7 @@ namespace Primary.ViewModels
         }
         public RolePermissionsAddViewModel()
         {
-            QueryCommand = new DelegateCommand(this.query);
+            QueryCommand = new DelegateCommand(this.Query);
             SaveCommand = new DelegateCommand<Window>(this.Add);
             CloseCommand = new DelegateCommand<Window>(this.Close);
 
@@ -61,13 +61,13 @@ namespace Primary.ViewModels
         /// With no Id nothing is loaded and Data stays as it is. Errors are shown and then
         /// rethrown, so they also reach whoever invoked the command.
         /// </summary>
-        public void query()
+        public void Query()
         {
             if (Id == null)
                 return;
             try
             {
-                var str = $@"
+                var sql = $@"
                                 select
 	                                t.id,
 	                                t.name,
@@ -76,9 +76,9 @@ namespace Primary.ViewModels
 	                                t.status
                                 from
 	                                t_role t where t.id=?";
-                Data = DataRequest.QueryDictionary(str, Id);
+                Data = DataRequest.QueryDictionary(sql, Id);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
                 throw;
@@ -108,7 +108,7 @@ namespace Primary.ViewModels
                 // required.
                 if (string.IsNullOrWhiteSpace(((dynamic)obj).name))
                 {
-                    MessageBox.Show(Core.Proxy.Language.Get("Lang.Alert.Required", "Lang.RoleName"));
+                    MessageBox.Show(Language.Get("Lang.Alert.Required", "Lang.RoleName"));
                     return;
                 }
                 string jsonstr = JsonConvert.SerializeObject(obj);
@@ -116,13 +116,13 @@ namespace Primary.ViewModels
                 // Status must equal "success" exactly. On any other value the dialog stays open.
                 if (result.Status == "success")
                 {
-                    Primary.Utils.Toast.Show(Core.Proxy.Language.Get("Lang.AddSuccess"));
+                    Toast.Show(Language.Get("Lang.AddSuccess"));
                     win.DialogResult = true;
                     return;
                 }
                 else
                 {
-                    MessageBox.Show(Core.Proxy.Language.Get("Lang.AddFailed"));
+                    MessageBox.Show(Language.Get("Lang.AddFailed"));
                 }
             }
             catch (Exception ex)

@@ -61,23 +61,23 @@ namespace Primary.ViewModels.CF
         {
             // bool.Parse needs each IsSelected cell to read "True" or "False". An empty or DBNull
             // cell throws FormatException, and nothing here catches it.
-            List<DataRow> roll = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).ToList();
-            if (roll != null && roll.Count > 0)
+            List<DataRow> rows = DataTable.AsEnumerable().Where(i => bool.Parse(i["IsSelected"].ToString())).ToList();
+            if (rows != null && rows.Count > 0)
             {
-                List<string> name = new List<string>();
-                List<string> id = new List<string>();
-                foreach (DataRow item in roll)
+                List<string> names = new List<string>();
+                List<string> ids = new List<string>();
+                foreach (DataRow item in rows)
                 {
                     // The row named with the localized "Lang.None" text is left out of both lists.
                     // For example, selecting A (1), None and B (3) gives "A,B" and "1,3".
                     if (item["NAME"].ToString() != Language.Get("Lang.None"))
                     {
-                        name.Add(item["NAME"].ToString());
-                        id.Add(item["ID"].ToString());
+                        names.Add(item["NAME"].ToString());
+                        ids.Add(item["ID"].ToString());
                     }
                 }
-                RoleName = string.Join(",", name);
-                RoleId = string.Join(",", id);
+                RoleName = string.Join(",", names);
+                RoleId = string.Join(",", ids);
                 // With no window, the results are still set but no dialog is closed.
                 if (window != null)
                 {

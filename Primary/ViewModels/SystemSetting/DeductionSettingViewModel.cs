@@ -70,7 +70,7 @@ namespace Primary.ViewModels.SystemSetting
             });
             // Whether the key already exists decides between the update and the add endpoint, so a
             // first save creates the row.
-            if (DataRequest.Query(string.Format(@"SELECT * FROM t_config where key = 'outbound.check'"),DataColumnUtils.IsSelectedDefaultFalse).Rows.Count > 0)
+            if (DataRequest.Query(@"SELECT * FROM t_config where key = 'outbound.check'",DataColumnUtils.IsSelectedDefaultFalse).Rows.Count > 0)
             {
                 Result<int?> rs = DataRequest.Post<int?>("/config/update", dataJson);
                 if (rs.Status == "success")

@@ -23,14 +23,14 @@ namespace Primary.ViewModels.SystemSetting
         public DelegateCommand SaveCommand { get; private set; }
         public DelegateCommand TestCommand { get; private set; }
         private DateTime _lastTime = DateTime.Now;
-        private System.Timers.Timer t;
+        private System.Timers.Timer timer;
         public string[] SerialPortList
         {
             get
             {
                 // Port names are read from the system on every get, so ports attached after the
                 // screen opened appear when the list is re-read.
-                return System.IO.Ports.SerialPort.GetPortNames();
+                return SerialPort.GetPortNames();
             }
         }
 
@@ -103,12 +103,12 @@ namespace Primary.ViewModels.SystemSetting
             TestCommand = new DelegateCommand(Test);
             // Fires every second on a thread-pool thread to clear IsWorking once readings stop
             // arriving.
-            t = new System.Timers.Timer();
+            timer = new System.Timers.Timer();
 
-            t.Elapsed += new ElapsedEventHandler(TimerElapsed);
-            t.Interval = 1000;
-            t.AutoReset = true;
-            t.Enabled = true;
+            timer.Elapsed += new ElapsedEventHandler(TimerElapsed);
+            timer.Interval = 1000;
+            timer.AutoReset = true;
+            timer.Enabled = true;
 
             // Receive runs for every weight reported by the shared ElectronicBalanceSerialPort,
             // until Release.
@@ -120,7 +120,7 @@ namespace Primary.ViewModels.SystemSetting
         /// </summary>
         public void Release()
         {
-            t.Stop();
+            timer.Stop();
             ElectronicBalanceSerialPort.DataReceived -= Receive;
         }
 

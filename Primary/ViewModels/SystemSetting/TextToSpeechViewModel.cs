@@ -21,7 +21,7 @@ namespace Primary.ViewModels.SystemSetting
         public DelegateCommand ListenCommand { get; private set; }
 
         // One synthesizer serves every opening of the screen, so undisposed ones do not pile up.
-        static SpeechSynthesizer speak = new SpeechSynthesizer();
+        static SpeechSynthesizer synthesizer = new SpeechSynthesizer();
 
         public TextToSpeechViewModel()
         {
@@ -39,7 +39,7 @@ namespace Primary.ViewModels.SystemSetting
             {
                 // Lists only enabled voices for the installed UI culture. The list is rebuilt on
                 // every read.
-                ReadOnlyCollection<InstalledVoice> installedVoice = speak.GetInstalledVoices(System.Globalization.CultureInfo.InstalledUICulture);
+                ReadOnlyCollection<InstalledVoice> installedVoice = synthesizer.GetInstalledVoices(System.Globalization.CultureInfo.InstalledUICulture);
                 List<string> voices = new List<string>();
                 foreach (InstalledVoice voice in installedVoice)
                 {
@@ -93,12 +93,12 @@ namespace Primary.ViewModels.SystemSetting
                 // SpeechSynthesizer accepts Rate from -10 to 10 and Volume from 0 to 100. An
                 // out-of-range Speed or an unknown voice name throws, and the catch below shows
                 // the message.
-                speak.Rate = SpeechSettingModel.Speed;
-                speak.Volume = 100;
-                speak.SelectVoice(SpeechSettingModel.Voice);
+                synthesizer.Rate = SpeechSettingModel.Speed;
+                synthesizer.Volume = 100;
+                synthesizer.SelectVoice(SpeechSettingModel.Voice);
                 // Speak is synchronous and blocks the calling thread until the phrase has been
                 // spoken.
-                speak.Speak(TestListenText);
+                synthesizer.Speak(TestListenText);
             }
             catch(Exception e)
             {
