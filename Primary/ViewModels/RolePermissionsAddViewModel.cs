@@ -96,17 +96,15 @@ namespace Primary.ViewModels
 
                 // Data is read by the upper-case keys NAME and DESCRIPTION. A key that is absent
                 // throws KeyNotFoundException, which the catch below reports as a message.
-                object obj = new
+                var obj = new
                 {
                     name = Data["NAME"].Convert<string>(),
                     description = Data["DESCRIPTION"].Convert<string>(),
 
                 };
 
-                // Name is read back through dynamic because obj is typed as object. This binds
-                // because the anonymous type is declared in this same assembly. Only the name is
-                // required.
-                if (string.IsNullOrWhiteSpace(((dynamic)obj).name))
+                // Only the name is required.
+                if (string.IsNullOrWhiteSpace(obj.name))
                 {
                     MessageBox.Show(Language.Get("Lang.Alert.Required", "Lang.RoleName"));
                     return;

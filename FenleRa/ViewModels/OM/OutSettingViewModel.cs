@@ -256,7 +256,6 @@ namespace FenleRa.ViewModels.OM
                 }
 
 
-                var dt = new DataTable();
                 for (int i = 0; i < this.Data.Rows.Count; i++)
                 {
                     // NewRow only creates a detached row with this.Data's schema; it is not added
@@ -318,13 +317,6 @@ namespace FenleRa.ViewModels.OM
                         set.BagRuleData = this.Data.Clone();
                     }
                     set.BagRuleData.Rows.Add(dr.ItemArray);
-                }
-                if (dt.Rows.Count > 0)
-                {
-                    if (set.BagRuleData.Rows.Count == 0)
-                    {
-                        set.BagRuleData = dt;
-                    }
                 }
 
                 set.IsReadWeight = IsReadWeight;

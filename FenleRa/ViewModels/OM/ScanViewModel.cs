@@ -1306,10 +1306,10 @@ namespace FenleRa.ViewModels.OM
 
                 DataTable waybills = new DataView(Data).ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
                 PackagePieces = Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
-                PackageWeight = Decimal.Parse(Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
+                PackageWeight = Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Select(i => Converter.Convert<decimal>(i["Weight"])).Sum();
                 PackageWaybillNum = waybills.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
                 TotalPieces = Data.AsEnumerable().Count();
-                TotalWeight = Decimal.Parse(Data.AsEnumerable().Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
+                TotalWeight = Data.AsEnumerable().Select(i => Converter.Convert<decimal>(i["Weight"])).Sum();
                 TotalWaybillNum = waybills.AsEnumerable().Count();
 
 
@@ -1740,10 +1740,10 @@ namespace FenleRa.ViewModels.OM
             }
             DataTable waybills = new DataView(Data).ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
             PackagePieces = Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
-            PackageWeight = Decimal.Parse(Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
+            PackageWeight = Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Select(i => Converter.Convert<decimal>(i["Weight"])).Sum();
             PackageWaybillNum = waybills.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
             TotalPieces = Data.AsEnumerable().Count();
-            TotalWeight = Decimal.Parse(Data.AsEnumerable().Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
+            TotalWeight = Data.AsEnumerable().Select(i => Converter.Convert<decimal>(i["Weight"])).Sum();
             TotalWaybillNum = waybills.AsEnumerable().Count();
         }
 
@@ -2177,10 +2177,10 @@ namespace FenleRa.ViewModels.OM
                     Data = Data.DefaultView.ToTable();
                     DataTable waybills = new DataView(Data).ToTable(true, new string[] { "WaybillNum", "PackageNum", "Weight" });
                     PackagePieces = Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
-                    PackageWeight = Decimal.Parse(Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
+                    PackageWeight = Data.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Select(i => Converter.Convert<decimal>(i["Weight"])).Sum();
                     PackageWaybillNum = waybills.AsEnumerable().Where(i => i["PackageNum"].ToString() == PackageNum).Count();
                     TotalPieces = Data.AsEnumerable().Count();
-                    TotalWeight = Decimal.Parse(Data.AsEnumerable().Select(i => Converter.Convert<decimal>(i["Weight"])).Sum().ToString());
+                    TotalWeight = Data.AsEnumerable().Select(i => Converter.Convert<decimal>(i["Weight"])).Sum();
                     TotalWaybillNum = waybills.AsEnumerable().Count();
 
 

@@ -95,7 +95,7 @@ namespace Primary.ViewModels.CF
                     foreach (DataRow row in Data.Rows)
                     {
                         Dictionary<string, dynamic> dic = new Dictionary<string, dynamic>();
-                        dic.Add("name", Converter.Convert<string>(row["NAME"].ToString()));
+                        dic.Add("name", row["NAME"].ToString());
                         dic.Add("exchangeRate", Converter.Convert<decimal?>(row["EXCHANGE_RATE"]));
                         rows.Add(dic);
                     }
